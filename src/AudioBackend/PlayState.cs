@@ -1,0 +1,9 @@
+namespace AudioCuesheetEditor.AudioBackend
+{
+    public enum PlayState
+    {
+        Stopped,
+        Paused,
+        Playing
+    }
+}

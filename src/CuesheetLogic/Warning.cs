@@ -1,0 +1,12 @@
+namespace AudioCuesheetEditor.CuesheetLogic
+{
+    public enum WarningType
+    {
+        InvalidTrackPosition,
+        InvalidStartTime,
+        InvalidEndTime,
+        InvalidStartOrEndTime,
+        InvalidISRC,
+        TracksOverlapping
+    }
+}

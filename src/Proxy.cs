@@ -1,0 +1,9 @@
+namespace AudioCuesheetEditor
+{
+    public enum ProxySetting
+    {
+        NO_PROXY,
+        SYSTEM_DEFAULT_PROXY,
+        MANUAL_PROXY
+    }
+}
