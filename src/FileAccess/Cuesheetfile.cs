@@ -103,7 +103,7 @@ namespace AudioCuesheetEditor.FileAccess
                                     dblMilliseconds = objCuesheet.getTrackAtPosition(intTrackPos).Pregap.TotalMilliseconds;
                                     dblSeconds = 0;
                                     dblMinutes = 0;
-                                    if (dblMilliseconds > 60000)
+                                    if (dblMilliseconds >= 60000)
                                     {
                                         dblMinutes = (int)dblMilliseconds / (60 * 1000);
                                     }
@@ -111,16 +111,16 @@ namespace AudioCuesheetEditor.FileAccess
                                     dblMilliseconds = dblMilliseconds % 1000;
                                     strCuesheetMinutes = (dblMinutes.ToString().Length == 1 ? "0" + dblMinutes : dblMinutes + "");
                                     strCuesheetSeconds = (dblSeconds.ToString().Length == 1 ? "0" + dblSeconds : dblSeconds + "");
-                                    strCuesheetFrames = ((int)(dblMilliseconds / 75)).ToString().Length == 1 ? "0" + ((int)(dblMilliseconds / 75)) : "" + ((int)(dblMilliseconds / 75));
+                                    strCuesheetFrames = ((int)(dblMilliseconds * 75 / 1000)).ToString().Length == 1 ? "0" + ((int)(dblMilliseconds * 75 / 1000)) : "" + ((int)(dblMilliseconds * 75 / 1000));
                                     twCuesheetWriter.WriteLine("\t\tPREGAP " + strCuesheetMinutes + ":" + strCuesheetSeconds + ":" + strCuesheetFrames);
                                 }
                                 tsmpTimeStamp = objCuesheet.getTrackAtPosition(intTrackPos).getTsBegin();
                                 dblMilliseconds = tsmpTimeStamp.TotalMilliseconds;
                                 dblSeconds = 0;
                                 dblMinutes = 0;
-                                if (dblMilliseconds > 1000)
+                                if (dblMilliseconds >= 1000)
                                 {
-                                    if (dblMilliseconds > 60000)
+                                    if (dblMilliseconds >= 60000)
                                     {
                                         dblMinutes = (int)dblMilliseconds / (60 * 1000);
                                     }
@@ -129,7 +129,7 @@ namespace AudioCuesheetEditor.FileAccess
                                 dblMilliseconds = dblMilliseconds % 1000;
                                 strCuesheetMinutes = (dblMinutes.ToString().Length == 1 ? "0" + dblMinutes : dblMinutes + "");
                                 strCuesheetSeconds = (dblSeconds.ToString().Length == 1 ? "0" + dblSeconds : dblSeconds + "");
-                                strCuesheetFrames = ((int)(dblMilliseconds / 75)).ToString().Length == 1 ? "0" + ((int)(dblMilliseconds / 75)) : "" + ((int)(dblMilliseconds / 75));
+                                strCuesheetFrames = ((int)(dblMilliseconds * 75 / 1000)).ToString().Length == 1 ? "0" + ((int)(dblMilliseconds * 75 / 1000)) : "" + ((int)(dblMilliseconds * 75 / 1000));
                                 twCuesheetWriter.WriteLine("\t\tINDEX 01 " + strCuesheetMinutes + ":" + strCuesheetSeconds + ":" + strCuesheetFrames);
                             }
                         }
@@ -244,14 +244,14 @@ namespace AudioCuesheetEditor.FileAccess
                     }
                     if (strlCuesheetInput[intLineNo].Contains("ISRC"))
                     {
-                        strIsrc = strlCuesheetInput[intLineNo].Substring(strlCuesheetInput[intLineNo].IndexOf("ISRC")).Replace("ISRC", "").Replace("\"", "");
+                        strIsrc = strlCuesheetInput[intLineNo].Substring(strlCuesheetInput[intLineNo].IndexOf("ISRC")).Replace("ISRC", "").Replace("\"", "").Trim();
                     }
                     if (strlCuesheetInput[intLineNo].Contains("PREGAP"))
                     {
                         strTmp = strlCuesheetInput[intLineNo].Substring(strlCuesheetInput[intLineNo].IndexOf("PREGAP")).Replace("PREGAP ", "");
                         tsPregap = TimeSpan.FromMinutes(double.Parse(strTmp.Substring(0, strTmp.IndexOf(':'))));
                         tsPregap += TimeSpan.FromSeconds(double.Parse(strTmp.Substring(strTmp.IndexOf(':') + 1, 2)));
-                        tsPregap += TimeSpan.FromTicks(long.Parse(strTmp.Substring(strTmp.LastIndexOf(':') + 1, 2)));
+                        tsPregap += TimeSpan.FromTicks((long.Parse(strTmp.Substring(strTmp.LastIndexOf(':') + 1, 2)) * TimeSpan.TicksPerSecond + 74) / 75);
                     }
                     if (strlCuesheetInput[intLineNo].Contains("FLAGS"))
                     {
@@ -262,7 +262,7 @@ namespace AudioCuesheetEditor.FileAccess
                         strIndex = strlCuesheetInput[intLineNo].Substring(strlCuesheetInput[intLineNo].IndexOf("INDEX 01")).Replace("INDEX 01 ", "");
                         tsIndex = TimeSpan.FromMinutes(double.Parse(strIndex.Substring(0, strIndex.IndexOf(':'))));
                         tsIndex += TimeSpan.FromSeconds(double.Parse(strIndex.Substring(strIndex.IndexOf(':') + 1, 2)));
-                        tsIndex += TimeSpan.FromTicks(long.Parse(strIndex.Substring(strIndex.LastIndexOf(':') + 1, 2)));
+                        tsIndex += TimeSpan.FromTicks((long.Parse(strIndex.Substring(strIndex.LastIndexOf(':') + 1, 2)) * TimeSpan.TicksPerSecond + 74) / 75);
                         if ((Cuesheet.getTrackCount() > 0) && (intTrackIdx >=0)) 
                         {
                             track = Cuesheet.getTrackAtPosition(intTrackIdx - 1);

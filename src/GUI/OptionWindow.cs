@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using AudioCuesheetEditor.FileAccess;
-using AudioCuesheetEditor.Model;
-using AudioCuesheetEditor.AdditionalStructs;
 using Gtk;
 using Gdk;
 using Mono.Unix;

@@ -1,9 +1,6 @@
 using System;
-using AudioCuesheetEditor.DataStore;
 using AudioCuesheetEditor.FileAccess;
 using AudioCuesheetEditor.GUI;
-using AudioCuesheetEditor.PlayerBackend;
-using Dsp.Utils;
 using Gdk;
 using Gtk;
 using Key = Gdk.Key;

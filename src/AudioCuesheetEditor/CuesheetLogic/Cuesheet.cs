@@ -448,7 +448,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 				for(int i = 0; i < arrObjTrack.Length; i++) {
 					if(arrObjTrack[i].getIntPosition() != i + 1) {
 						arrObjTrack[i].AddWarning(WarningType.InvalidTrackPosition);
-						Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Small, null);
+						Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Menu, null);
 						arrObjTrack[i].setPixIcon(pixIcon);
 						bReturn = false;
 					}
@@ -456,7 +456,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 						if(arrObjTrack[i].getIntPosition() == arrObjTrack[j].getIntPosition() && !arrObjTrack[i].Equals(arrObjTrack[j])) {
 							arrObjTrack[i].AddWarning(WarningType.InvalidTrackPosition);
 							arrObjTrack[j].AddWarning(WarningType.InvalidTrackPosition);
-							Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Small, null);
+							Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Menu, null);
 							arrObjTrack[i].setPixIcon(pixIcon);
 							arrObjTrack[j].setPixIcon(pixIcon);
 							bReturn = false;
@@ -475,7 +475,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 			log.debug("checkBeginAndEndTimespan from class Cuesheet called");
 			bool bReturn = true;
 			if(arrObjTrack != null) {
-				Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Small, null);
+				Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Menu, null);
 				for(int i = 0; i < arrObjTrack.Length; i++) {
 					if(arrObjTrack[i].getTsBegin() == TimeSpan.Zero && arrObjTrack[i].getIntPosition() != 1) {
 						arrObjTrack[i].AddWarning(WarningType.InvalidStartTime);
@@ -505,7 +505,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 			bool bReturn = true;
 			log.debug("checkPositionsCorrespondingWithTimespans called from Cuesheet");
 			if(arrObjTrack != null) {
-				Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Small, null);
+				Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Menu, null);
 				Array.Sort(arrObjTrack, delegate(Track t1, Track t2) { return t1.getIntPosition().CompareTo(t2.getIntPosition()); });
 				TimeSpan tsLastBegin = TimeSpan.Zero;
 				for(int i = 0; i < arrObjTrack.Length; i++) {
@@ -528,7 +528,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 		public bool checkTracksOverlapping() {
 			bool bReturn = true;
 			log.debug("checkTracksOverlapping of Cuesheet called"); 
-			Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Small, null);
+			Pixbuf pixIcon = Program.getInstance().getObjMainWindow().RenderIcon(Gtk.Stock.DialogWarning, IconSize.Menu, null);
 			Array.Sort(arrObjTrack, delegate(Track t1, Track t2) { return t1.getIntPosition().CompareTo(t2.getIntPosition()); });
 			TimeSpan tsLastEnd = TimeSpan.Zero;
 			for(int i = 0; i < arrObjTrack.Length; i++) {

@@ -9,7 +9,6 @@ using Mono.Unix;
 
 using AudioCuesheetEditor.FileAccess;
 using AudioCuesheetEditor.GUI;
-using AudioCuesheetEditor.Tools;
 
 namespace AudioCuesheetEditor
 {
@@ -511,11 +510,11 @@ namespace AudioCuesheetEditor
 					        {
 								switch(name)
 								{
-									case "/AudioCuesheetEditor/version":
+									case "version":
 										log.debug("Version online found = " + versionXml.Value);
 										versionFound = true;
 										break;
-									case "/AudioCuesheetEditor/url":
+									case "url":
 										log.debug("Url online found = " + versionXml.Value);
 										urlFound = true;
 										break;

@@ -1,6 +1,5 @@
 using System;
 using AudioCuesheetEditor.FileAccess;
-using AudioCuesheetEditor.Controls;
 using AudioCuesheetEditor.CuesheetLogic;
 using Gtk;
 using Mono.Unix;

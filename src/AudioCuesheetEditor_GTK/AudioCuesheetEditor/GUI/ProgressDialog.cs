@@ -7,8 +7,6 @@ using Gdk;
 using GLib;
 using System.Timers;
 using Key=Gdk.Key;
-using AudioCuesheetEditor.sound;
-using AudioCuesheetEditor.dataClasses;
 using AudioCuesheetEditor.FileAccess;
 using Mono.Unix;
 using System.Diagnostics;

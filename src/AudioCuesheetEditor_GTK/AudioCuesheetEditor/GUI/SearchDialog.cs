@@ -8,8 +8,6 @@ using GLib;
 using System.Timers;
 using System.Text;
 using Key=Gdk.Key;
-using AudioCuesheetEditor.sound;
-using AudioCuesheetEditor.dataClasses;
 using AudioCuesheetEditor.FileAccess;
 using Mono.Unix;
 using System.Diagnostics;
