@@ -69,7 +69,7 @@ namespace AudioCuesheetEditor.FileAccess
                         else
                             strAudioFilePath = objCuesheet.Audiofile.FileName;
                         twCuesheetWriter.WriteLine(new StringBuilder("FILE ").Append('"').Append(strAudioFilePath)
-                            .Append('"').Append(" ").Append(objCuesheet.Audiofile.AudioFileType).ToString());
+                            .Append('"').Append(" ").Append(objCuesheet.Audiofile.AudioFileType == AudioFileType.WAV ? "WAVE" : objCuesheet.Audiofile.AudioFileType.ToString()).ToString());
                         for (int intTrackPos = 1; intTrackPos < objCuesheet.getTrackCount() + 1; intTrackPos++)
                         {
                             double dblMilliseconds = 0;

@@ -51,7 +51,8 @@ namespace AudioCuesheetEditor.GUI
 			this.readCuesheetObject();
 			this.refreshLastProjects();
 			this.checkUndoRedoAvailable();
-			GLib.Timeout.Add(CONST_UINT_PLAYER_REFRESH_INTERVAL, new GLib.TimeoutHandler(this.refreshPlayer));
+			uint uintPlayerTimer = GLib.Timeout.Add(CONST_UINT_PLAYER_REFRESH_INTERVAL, new GLib.TimeoutHandler(this.refreshPlayer));
+			this.Destroyed += delegate { GLib.Source.Remove(uintPlayerTimer); };
 		}
 
 		public Program getObjProgram()
