@@ -1,0 +1,87 @@
+using System;
+using Xunit;
+
+using AudioCuesheetEditor.CuesheetLogic;
+using AudioCuesheetEditor.GUI;
+
+namespace AudioCuesheetEditor.Tests
+{
+	[Collection("Program")]
+	public class SearchUndoTests
+	{
+		private static MainWindow startWithTracks(params string[] _arrStrTitles)
+		{
+			Program objProgram = ProgramFixture.start();
+			foreach (string strTitle in _arrStrTitles)
+			{
+				Track tTrack = new Track(objProgram.getObjCuesheet());
+				tTrack.Artist = "Artist";
+				tTrack.Title = strTitle;
+				objProgram.getObjCuesheet().addTrack(tTrack);
+			}
+			objProgram.getObjMainWindow().readCuesheetObject();
+			return objProgram.getObjMainWindow();
+		}
+
+		private static string selectedTitle(MainWindow _mwMain)
+		{
+			return _mwMain.getSelectedTrack() == null ? null : _mwMain.getSelectedTrack().Title;
+		}
+
+		[Fact]
+		public void FindAndReplaceWorkOnTheTracksFromTheSelectedOne()
+		{
+			MainWindow mwMain = startWithTracks("Love me", "Nothing", "Endless LOVE", "love again");
+			mwMain.findNextResult("love", null, true, true);
+			Assert.Equal("love again", selectedTitle(mwMain));
+			mwMain.findNextResult("love", null, false, false);
+			Assert.Equal("Endless LOVE", selectedTitle(mwMain));
+			mwMain.findNextResult("love", null, false, false);
+			Assert.Equal("Love me", selectedTitle(mwMain));
+			mwMain.findNextResult("love", null, false, false);
+			Assert.Equal("Love me", selectedTitle(mwMain));
+
+			mwMain.findNextResult("love", "hate", false, true);
+			Assert.Equal("hate me", selectedTitle(mwMain));
+			Assert.Equal(2, mwMain.ReplaceAll("LOVE", "Peace", false));
+			Cuesheet objCuesheet = mwMain.getObjProgram().getObjCuesheet();
+			Assert.Equal("Endless Peace", objCuesheet.getTrackAtPosition(3).Title);
+			Assert.Equal("Peace again", objCuesheet.getTrackAtPosition(4).Title);
+			Assert.Equal(0, mwMain.ReplaceAll("love", "x", true));
+
+			ProgramFixture.activate("UndoAction");
+			ProgramFixture.activate("UndoAction");
+			Assert.Equal("love again", objCuesheet.getTrackAtPosition(4).Title);
+			Assert.Equal("Endless LOVE", objCuesheet.getTrackAtPosition(3).Title);
+			ProgramFixture.activate("RedoAction");
+			Assert.Equal("Endless Peace", objCuesheet.getTrackAtPosition(3).Title);
+		}
+
+		[Fact]
+		public void UndoAndRedoOfACDDataEditAndOfATrackEdit()
+		{
+			MainWindow mwMain = startWithTracks("Song");
+			Cuesheet objCuesheet = mwMain.getObjProgram().getObjCuesheet();
+			Gtk.Entry entCDTitle = ProgramFixture.widget<Gtk.Entry>(mwMain, "entCDTitle");
+			entCDTitle.Text = "Album";
+			Assert.Equal("Album", objCuesheet.getStrCDTitle());
+			ProgramFixture.activate("UndoAction");
+			Assert.Equal("", objCuesheet.getStrCDTitle());
+			Assert.Equal("", entCDTitle.Text);
+			ProgramFixture.activate("RedoAction");
+			Assert.Equal("Album", objCuesheet.getStrCDTitle());
+			Assert.Equal("Album", entCDTitle.Text);
+
+			Track tTrack = objCuesheet.getTrackAtPosition(1);
+			UndoManager.getInstance().traceEdit(tTrack);
+			tTrack.Artist = "Edited";
+			tTrack.setTsEnd(TimeSpan.FromMinutes(4));
+			ProgramFixture.activate("UndoAction");
+			Assert.Equal("Artist", tTrack.Artist);
+			Assert.Equal(TimeSpan.Zero, tTrack.getTsEnd());
+			ProgramFixture.activate("RedoAction");
+			Assert.Equal("Edited", tTrack.Artist);
+			Assert.Equal(TimeSpan.FromMinutes(4), tTrack.getTsEnd());
+		}
+	}
+}
