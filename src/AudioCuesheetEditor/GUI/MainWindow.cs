@@ -156,6 +156,13 @@ namespace AudioCuesheetEditor.GUI
 			this.addColumn("icon", "", new CellRendererPixbuf(), delegate(TreeViewColumn c, CellRenderer r, TreeModel m, TreeIter i) {
 				((CellRendererPixbuf)r).Pixbuf = ((Track)m.GetValue(i, 0)).getPixIcon();
 			});
+			int intTimeWidth;
+			int intTimeHeight;
+			this.CreatePangoLayout(formatTimeSpan(TimeSpan.Zero)).GetPixelSize(out intTimeWidth, out intTimeHeight);
+			foreach (string strKey in new string[] { "begin", "end", "length" })
+			{
+				dColumns[strKey].MinWidth = intTimeWidth + 6;
+			}
 		}
 
 		/// <summary>
@@ -163,11 +170,13 @@ namespace AudioCuesheetEditor.GUI
 		/// </summary>
 		public string formatTimeSpan(TimeSpan _tsTime)
 		{
+			string strSign = _tsTime < TimeSpan.Zero ? "-" : "";
+			_tsTime = _tsTime.Duration();
 			if (objProgram.getObjOption().getBShowTimeSpansInCuesheetStyle())
 			{
-				return String.Format("{0:00}:{1:00}:{2:00}", (int)_tsTime.TotalMinutes, _tsTime.Seconds, _tsTime.Milliseconds * 75 / 1000);
+				return String.Format("{0}{1:00}:{2:00}:{3:00}", strSign, (int)_tsTime.TotalMinutes, _tsTime.Seconds, _tsTime.Milliseconds * 75 / 1000);
 			}
-			return String.Format("{0:00}:{1:00}:{2:00}", (int)_tsTime.TotalHours, _tsTime.Minutes, _tsTime.Seconds);
+			return String.Format("{0}{1:00}:{2:00}:{3:00}", strSign, (int)_tsTime.TotalHours, _tsTime.Minutes, _tsTime.Seconds);
 		}
 
 		/// <summary>
@@ -608,10 +617,21 @@ namespace AudioCuesheetEditor.GUI
 			string strPath = chooseFile(FileChooserAction.Open, "*" + Cuesheetfile.CONST_STR_CUESHEET_EXTENSION);
 			if (strPath != null)
 			{
-				Cuesheet objCuesheet = Cuesheetfile.Load(strPath, objProgram);
+				Cuesheet objCuesheet = null;
+				try
+				{
+					objCuesheet = Cuesheetfile.Load(strPath, objProgram);
+				}
+				catch (Exception ex)
+				{
+					log.error(ex.ToString());
+				}
 				if (objCuesheet != null)
 				{
 					this.setNewCuesheet(objCuesheet);
+					// a cuesheet holds no end of its last track: the audio file's length is taken
+					objCuesheet.SetEndOfLastTrackToAudiofileLength();
+					this.readCuesheetObject();
 				}
 				else
 				{
