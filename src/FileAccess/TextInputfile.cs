@@ -81,7 +81,15 @@ namespace AudioCuesheetEditor.FileAccess
 		{
 			if (strFilePath != null)
 			{
-				arrStrLines = Array.FindAll(File.ReadAllLines(strFilePath, encCurrent), strLine => strLine.Trim() != "");
+				try
+				{
+					arrStrLines = Array.FindAll(File.ReadAllLines(strFilePath, encCurrent), strLine => strLine.Trim() != "");
+				}
+				catch (UnauthorizedAccessException e)
+				{
+					// e.g. a folder: reported like any file that can't be read
+					throw new IOException(e.Message, e);
+				}
 			}
 		}
 

@@ -924,10 +924,7 @@ namespace AudioCuesheetEditor.GUI
 			TimeSpan tsDuration = amPlayer.Duration;
 			this.hsPosition.Value = tsDuration > TimeSpan.Zero ? Math.Min(100, amPlayer.Position.TotalMilliseconds * 100 / tsDuration.TotalMilliseconds) : 0;
 			this.lblPosition.Text = formatTimeSpan(amPlayer.Position) + " / " + formatTimeSpan(tsDuration);
-			if (amPlayer.PlayStatus != PlayState.Stopped)
-			{
-				this.trvTracks.QueueDraw();
-			}
+			this.trvTracks.QueueDraw();
 			return true;
 		}
 
