@@ -82,7 +82,6 @@ namespace AudioCuesheetEditor.GUI
 			log.debug("addTooltips called");
 			this.entCatalog.TooltipText = Catalog.GetString("mainWindowCatalogTooltip");
 			this.entCDTextfile.TooltipText = Catalog.GetString("mainWindowCDTextfileTooltip");
-			this.trvTracks.TooltipText = null;
 		}
 
 		/// <summary>
