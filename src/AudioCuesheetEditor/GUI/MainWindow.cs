@@ -29,6 +29,11 @@ namespace AudioCuesheetEditor.GUI
 		private ListStore lsTracks;
 		private Dictionary<string, TreeViewColumn> dColumns = new Dictionary<string, TreeViewColumn>();
 		private bool bWindowMaximized;
+		private bool bArtistRecognition = true;
+		private bool bTitleRecognition = true;
+		private bool bAudiofileRecognition = true;
+		private bool bCatalogRecognition = true;
+		private bool bCDTextfileRecognition = true;
 
 		public MainWindow(Program _objProgram) : base(Gtk.WindowType.Toplevel)
 		{
@@ -353,12 +358,6 @@ namespace AudioCuesheetEditor.GUI
 			this.activateChangeRecognitionOfCatalog(arrBRecognition[3]);
 			this.activateChangeRecognitionOfCDTextfile(arrBRecognition[4]);
 		}
-
-		private bool bArtistRecognition = true;
-		private bool bTitleRecognition = true;
-		private bool bAudiofileRecognition = true;
-		private bool bCatalogRecognition = true;
-		private bool bCDTextfileRecognition = true;
 
 		public void activateChangeRecognitionOfArtist(bool _bActivate)
 		{
