@@ -21,7 +21,7 @@ namespace AudioCuesheetEditor.Export
 
 		public static string getStrFilePath()
 		{
-			return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Optionfile.strOptionfilePath)), CONST_STR_EXPORT_PROFILES_FILENAME);
+			return Optionfile.getStrPathBesideConfiguration(CONST_STR_EXPORT_PROFILES_FILENAME);
 		}
 
 		public void loadProfiles()

@@ -53,7 +53,7 @@ namespace AudioCuesheetEditor.FileAccess
 			{
 				try
 				{
-					string strPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Optionfile.strOptionfilePath)), CONST_STR_LOGFILE_NAME);
+					string strPath = Optionfile.getStrPathBesideConfiguration(CONST_STR_LOGFILE_NAME);
 					if (swLogfile == null || strOpenedPath != strPath)
 					{
 						if (swLogfile != null)

@@ -16,6 +16,14 @@ namespace AudioCuesheetEditor.FileAccess
 		private static readonly Logfile log = Logfile.getLogfile(MethodBase.GetCurrentMethod().DeclaringType);
 		XmlDocument xmlConfiguration;
 		
+		/// <summary>
+		/// Gets the path of a file that is kept beside config.xml.
+		/// </summary>
+		public static string getStrPathBesideConfiguration(string _strFilename)
+		{
+			return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(strOptionfilePath)), _strFilename);
+		}
+		
 		public Optionfile (Option _objOption)
 		{
 			if(_objOption == null)

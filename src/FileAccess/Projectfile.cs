@@ -115,7 +115,7 @@ namespace AudioCuesheetEditor.FileAccess
 
 		private static string getLastProjectsPath()
 		{
-			return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Optionfile.strOptionfilePath)), CONST_STR_LAST_PROJECTS_FILENAME);
+			return Optionfile.getStrPathBesideConfiguration(CONST_STR_LAST_PROJECTS_FILENAME);
 		}
 
 		/// <summary>

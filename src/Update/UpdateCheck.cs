@@ -35,7 +35,7 @@ namespace AudioCuesheetEditor.Update
 
 		private static string getLastCheckPath()
 		{
-			return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(Optionfile.strOptionfilePath)), CONST_STR_LAST_CHECK_FILENAME);
+			return Optionfile.getStrPathBesideConfiguration(CONST_STR_LAST_CHECK_FILENAME);
 		}
 
 		/// <summary>

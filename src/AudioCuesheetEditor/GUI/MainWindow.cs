@@ -54,7 +54,6 @@ namespace AudioCuesheetEditor.GUI
 			this.addTooltips();
 			this.refresh();
 			this.readCuesheetObject();
-			this.refreshLastProjects();
 			this.checkUndoRedoAvailable();
 			uint uintPlayerTimer = GLib.Timeout.Add(CONST_UINT_PLAYER_REFRESH_INTERVAL, new GLib.TimeoutHandler(this.refreshPlayer));
 			this.Destroyed += delegate { GLib.Source.Remove(uintPlayerTimer); };
@@ -536,9 +535,9 @@ namespace AudioCuesheetEditor.GUI
 			Cuesheet objCuesheet = objProgram.getObjProjectfile().Open(_strFilePath);
 			if (objCuesheet != null)
 			{
-				this.setNewCuesheet(objCuesheet);
+				// the warning icons are not serialized: the checks set them again
 				objCuesheet.checkCuesheet();
-				this.readCuesheetObject();
+				this.setNewCuesheet(objCuesheet);
 			}
 			else
 			{
