@@ -219,7 +219,7 @@ namespace AudioCuesheetEditor.CuesheetLogic
 			}
 			set
 			{
-				List<string> lFlags = new List<string>((value ?? "").ToUpper().Split(new char[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries));
+				List<string> lFlags = new List<string>((value ?? "").Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
 				bFlag4CH = lFlags.Contains(CONST_STR_FLAG_4CH);
 				bFlagDCP = lFlags.Contains(CONST_STR_FLAG_DCP);
 				bFlagPRE = lFlags.Contains(CONST_STR_FLAG_PRE);

@@ -33,7 +33,6 @@ namespace AudioCuesheetEditor.Export
 				if (File.Exists(getStrFilePath()))
 				{
 					XmlDocument xmlProfiles = new XmlDocument();
-					xmlProfiles.XmlResolver = null;
 					xmlProfiles.Load(getStrFilePath());
 					foreach (XmlNode node in xmlProfiles.SelectNodes("//exportProfiles/profile"))
 					{

@@ -11,7 +11,6 @@ namespace AudioCuesheetEditor.FileAccess
 		public const string CONST_STR_LOGFILE_NAME = "AudioCuesheetEditor.log";
 		private static readonly object objLock = new object();
 		private static StreamWriter swLogfile;
-		private static string strOpenedPath;
 		private string strClassName;
 
 		private Logfile(Type _type)
@@ -53,17 +52,12 @@ namespace AudioCuesheetEditor.FileAccess
 			{
 				try
 				{
-					string strPath = Optionfile.getStrPathBesideConfiguration(CONST_STR_LOGFILE_NAME);
-					if (swLogfile == null || strOpenedPath != strPath)
+					if (swLogfile == null)
 					{
-						if (swLogfile != null)
-						{
-							swLogfile.Close();
-						}
+						string strPath = Optionfile.getStrPathBesideConfiguration(CONST_STR_LOGFILE_NAME);
 						Directory.CreateDirectory(Path.GetDirectoryName(strPath));
 						swLogfile = new StreamWriter(strPath, true);
 						swLogfile.AutoFlush = true;
-						strOpenedPath = strPath;
 					}
 					swLogfile.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + _strLevel + " " + strClassName + " - " + _strMessage);
 				}

@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using Gtk;
-using Mono.Unix;
 
 using AudioCuesheetEditor.CuesheetLogic;
 
@@ -41,15 +40,11 @@ namespace AudioCuesheetEditor.FileAccess
 		{
 			if (strFilePath == null && _bAskUser)
 			{
-				FileChooserDialog fcdSave = new FileChooserDialog(Catalog.GetString("generalSaveAsTitle"), Program.getInstance().getObjMainWindow(), FileChooserAction.Save, Catalog.GetString("generalCancel"), ResponseType.Cancel, Catalog.GetString("generalSave"), ResponseType.Accept);
-				fcdSave.DoOverwriteConfirmation = true;
-				fcdSave.Filter = new FileFilter();
-				fcdSave.Filter.AddPattern("*" + CONST_STR_PROJECT_EXTENSION);
-				if (fcdSave.Run() == (int)ResponseType.Accept)
+				string strPath = Program.getInstance().getObjMainWindow().chooseFile(FileChooserAction.Save, "*" + CONST_STR_PROJECT_EXTENSION);
+				if (strPath != null)
 				{
-					setStrFilePath(fcdSave.Filename.EndsWith(CONST_STR_PROJECT_EXTENSION) ? fcdSave.Filename : fcdSave.Filename + CONST_STR_PROJECT_EXTENSION);
+					setStrFilePath(strPath.EndsWith(CONST_STR_PROJECT_EXTENSION) ? strPath : strPath + CONST_STR_PROJECT_EXTENSION);
 				}
-				fcdSave.Destroy();
 			}
 			return strFilePath;
 		}

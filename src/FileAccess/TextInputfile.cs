@@ -26,7 +26,7 @@ namespace AudioCuesheetEditor.FileAccess
 			{ "utf-16", Encoding.Unicode }
 		};
 
-		private static readonly Dictionary<string, string> dicPlaceholderPatterns = new Dictionary<string, string>() {
+		private static readonly Dictionary<string, string> dPlaceholderPatterns = new Dictionary<string, string>() {
 			{ Option.CONST_STR_SCHEME_ARTIST, "(?<artist>.*?)" },
 			{ Option.CONST_STR_SCHEME_TITLE, "(?<title>.*?)" },
 			{ Option.CONST_STR_SCHEME_BEGIN, "(?<begin>[0-9:.,]+)" },
@@ -101,7 +101,7 @@ namespace AudioCuesheetEditor.FileAccess
 			log.debug("analyseInputScheme called with " + _strScheme);
 			arrMatches = null;
 			string strPattern = _strScheme ?? "";
-			foreach (KeyValuePair<string, string> kvpPlaceholder in dicPlaceholderPatterns)
+			foreach (KeyValuePair<string, string> kvpPlaceholder in dPlaceholderPatterns)
 			{
 				int intIndex = strPattern.IndexOf(kvpPlaceholder.Key);
 				if (intIndex >= 0)

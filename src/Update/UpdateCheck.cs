@@ -123,7 +123,6 @@ namespace AudioCuesheetEditor.Update
 				wrVersionXml.Proxy = getProxy();
 				wrVersionXml.Timeout = CONST_INT_TIMEOUT;
 				XmlDocument xmlVersion = new XmlDocument();
-				xmlVersion.XmlResolver = null;
 				using (WebResponse wresVersionXml = wrVersionXml.GetResponse())
 				using (Stream sVersionXml = wresVersionXml.GetResponseStream())
 				{
@@ -151,11 +150,6 @@ namespace AudioCuesheetEditor.Update
 		{
 			Version verPublished;
 			return strVersion != null && Version.TryParse(strVersion, out verPublished) && verPublished > Assembly.GetExecutingAssembly().GetName().Version;
-		}
-
-		public string getStrVersion()
-		{
-			return strVersion;
 		}
 
 		/// <summary>

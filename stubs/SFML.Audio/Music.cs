@@ -73,13 +73,11 @@ namespace SFML.Audio
 		/// </summary>
 		public float Volume
 		{
-			get { return sfMusic_getVolume(ptrMusic); }
 			set { sfMusic_setVolume(ptrMusic, value); }
 		}
 
 		public float Pitch
 		{
-			get { return sfMusic_getPitch(ptrMusic); }
 			set { sfMusic_setPitch(ptrMusic, value); }
 		}
 
@@ -114,10 +112,6 @@ namespace SFML.Audio
 		[DllImport(CONST_STR_LIBRARY)]
 		private static extern void sfMusic_setVolume(IntPtr music, float volume);
 		[DllImport(CONST_STR_LIBRARY)]
-		private static extern float sfMusic_getVolume(IntPtr music);
-		[DllImport(CONST_STR_LIBRARY)]
 		private static extern void sfMusic_setPitch(IntPtr music, float pitch);
-		[DllImport(CONST_STR_LIBRARY)]
-		private static extern float sfMusic_getPitch(IntPtr music);
 	}
 }

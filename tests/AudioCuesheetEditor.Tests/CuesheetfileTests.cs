@@ -89,9 +89,10 @@ namespace AudioCuesheetEditor.Tests
 			string strUnknown = ProgramFixture.tempFile("album.xyz");
 			File.WriteAllText(strUnknown, "");
 			objCuesheet.Audiofile = new Audiofile(strUnknown);
-			Assert.False(objCuesheet.checkIfExportable());
+			// as the program saves: only a cuesheet that passes the checks is written
+			Assert.False(objCuesheet.checkIfExportable() && objCuesheet.exportCuesheet(ProgramFixture.tempFile("unknown")));
 			Assert.Equal(new string[] { "Error! The extension of the audio file is not allowed." }, ProgramFixture.lMessages.ToArray());
-			Assert.False(File.Exists(ProgramFixture.tempFile("nothing.cue")));
+			Assert.False(File.Exists(ProgramFixture.tempFile("unknown.cue")));
 		}
 	}
 }

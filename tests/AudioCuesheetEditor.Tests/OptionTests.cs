@@ -81,7 +81,6 @@ namespace AudioCuesheetEditor.Tests
 			objOption.setStrVersionXmlURL(writeVersionXml("newer.xml", "<version>99.0.0</version><url>http://127.0.0.1/</url><changelog>New things</changelog>"));
 			Assert.True(ucCheck.readVersionXml());
 			Assert.True(ucCheck.isNewerVersion());
-			Assert.Equal("99.0.0", ucCheck.getStrVersion());
 			objOption.setStrVersionXmlURL(writeVersionXml("older.xml", "<version>0.1</version><url>http://127.0.0.1/</url><changelog/>"));
 			Assert.True(ucCheck.readVersionXml());
 			Assert.False(ucCheck.isNewerVersion());

@@ -58,9 +58,8 @@ namespace AudioCuesheetEditor.Tests
 			Program objProgram = ProgramFixture.start();
 			objProgram.getObjCuesheet().Audiofile = new Audiofile(ProgramFixture.tempFile("missing.wav"));
 			Assert.False(objProgram.getAudioManager().isReadyToPlay());
-			objProgram.getObjCuesheet().Audiofile = new Audiofile(System.IO.Path.ChangeExtension(ProgramFixture.writeWav("song.wav", 1), ".mp3"));
-			System.IO.File.Copy(ProgramFixture.tempFile("song.wav"), ProgramFixture.tempFile("song.mp3"), true);
-			objProgram.getAudioManager().initAudio();
+			System.IO.File.Copy(ProgramFixture.writeWav("song.wav", 1), ProgramFixture.tempFile("song.mp3"), true);
+			objProgram.getObjCuesheet().Audiofile = new Audiofile(ProgramFixture.tempFile("song.mp3"));
 			Assert.False(objProgram.getAudioManager().isReadyToPlay());
 			objProgram.getAudioManager().play();
 			Assert.Equal(PlayState.Stopped, objProgram.getAudioManager().PlayStatus);

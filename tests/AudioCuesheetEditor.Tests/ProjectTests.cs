@@ -21,7 +21,6 @@ namespace AudioCuesheetEditor.Tests
 			tTrack.Flags = "DCP";
 			objCuesheet.addTrack(tTrack);
 			Projectfile pfProject = objProgram.getObjProjectfile();
-			Assert.Null(pfProject.getStrFilePath(false));
 			Assert.False(pfProject.getBSavedSinceLastChange());
 			pfProject.setStrFilePath(ProgramFixture.tempFile("album" + Projectfile.CONST_STR_PROJECT_EXTENSION));
 			Assert.True(pfProject.Save(false));

@@ -32,6 +32,8 @@ namespace AudioCuesheetEditor.Tests
 		public void FindAndReplaceWorkOnTheTracksFromTheSelectedOne()
 		{
 			MainWindow mwMain = startWithTracks("Love me", "Nothing", "Endless LOVE", "love again");
+			string strStatus = null;
+			ProgramFixture.widget<Gtk.Statusbar>(mwMain, "statusbar1").TextPushed += delegate(object o, Gtk.TextPushedArgs args) { strStatus = args.Text; };
 			mwMain.findNextResult("love", null, true, true);
 			Assert.Equal("love again", selectedTitle(mwMain));
 			mwMain.findNextResult("love", null, false, false);
@@ -40,6 +42,7 @@ namespace AudioCuesheetEditor.Tests
 			Assert.Equal("Love me", selectedTitle(mwMain));
 			mwMain.findNextResult("love", null, false, false);
 			Assert.Equal("Love me", selectedTitle(mwMain));
+			Assert.Equal("No more results found.", strStatus);
 
 			mwMain.findNextResult("love", "hate", false, true);
 			Assert.Equal("hate me", selectedTitle(mwMain));

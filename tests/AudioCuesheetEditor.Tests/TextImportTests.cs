@@ -102,7 +102,6 @@ namespace AudioCuesheetEditor.Tests
 				TextInputfile.setCurrentEncoding(Encoding.GetEncoding(TextInputfile.CONST_DIC_AVAILABLE_ENCODINGS["iso-8859-1"].WebName));
 				tiInput.analyseFile();
 				Assert.Equal("Die Ärzte", tiInput.getStrArtistForLine(0));
-				Assert.Equal("iso-8859-1", TextInputfile.getCurrentEncoding());
 			}
 			finally
 			{

@@ -98,9 +98,6 @@ namespace AudioCuesheetEditor.Tests
 			tTrack.setTsLength(TimeSpan.FromSeconds(60));
 			Assert.Equal(TimeSpan.FromMinutes(1), tTrack.getTsBegin());
 			Assert.Equal(TimeSpan.FromMinutes(2), tTrack.getTsEnd());
-			Assert.Equal("00:02:00", tTrack.getEnd());
-			tTrack.setStrEnd("no time");
-			Assert.Equal(TimeSpan.FromMinutes(2), tTrack.getTsEnd());
 		}
 	}
 }

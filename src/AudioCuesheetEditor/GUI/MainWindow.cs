@@ -29,11 +29,6 @@ namespace AudioCuesheetEditor.GUI
 		private ListStore lsTracks;
 		private Dictionary<string, TreeViewColumn> dColumns = new Dictionary<string, TreeViewColumn>();
 		private bool bWindowMaximized;
-		private bool bArtistRecognition = true;
-		private bool bTitleRecognition = true;
-		private bool bAudiofileRecognition = true;
-		private bool bCatalogRecognition = true;
-		private bool bCDTextfileRecognition = true;
 
 		public MainWindow(Program _objProgram) : base(Gtk.WindowType.Toplevel)
 		{
@@ -97,16 +92,20 @@ namespace AudioCuesheetEditor.GUI
 			Option objOption = objProgram.getObjOption();
 			this.toolbar1.Visible = objOption.getBToolbarVisible();
 			this.statusbar1.Visible = objOption.getBShowStatusbar();
-			if (objOption.SaveColumnWidthInsideOptions)
+			foreach (KeyValuePair<string, TreeViewColumn> kvpColumn in dColumns)
 			{
-				foreach (KeyValuePair<string, TreeViewColumn> kvpColumn in dColumns)
+				int intWidth;
+				if (objOption.ColumnWidths.TryGetValue(kvpColumn.Key, out intWidth) && intWidth > 0)
 				{
-					int intWidth;
-					if (objOption.ColumnWidths.TryGetValue(kvpColumn.Key, out intWidth) && intWidth > 0)
-					{
-						kvpColumn.Value.FixedWidth = intWidth;
-					}
+					kvpColumn.Value.FixedWidth = intWidth;
 				}
+			}
+			int intTimeWidth;
+			int intTimeHeight;
+			this.CreatePangoLayout(formatTimeSpan(TimeSpan.Zero)).GetPixelSize(out intTimeWidth, out intTimeHeight);
+			foreach (string strKey in new string[] { "begin", "end", "length" })
+			{
+				dColumns[strKey].MinWidth = intTimeWidth + 6;
 			}
 			this.refreshLastProjects();
 			this.trvTracks.QueueDraw();
@@ -120,7 +119,6 @@ namespace AudioCuesheetEditor.GUI
 			tvcColumn.Title = _strTitle;
 			tvcColumn.Resizable = true;
 			tvcColumn.Sizing = TreeViewColumnSizing.Fixed;
-			tvcColumn.FixedWidth = objProgram.getObjOption().ColumnWidths.ContainsKey(_strKey) ? objProgram.getObjOption().ColumnWidths[_strKey] : 60;
 			tvcColumn.PackStart(_crCell, true);
 			tvcColumn.SetCellDataFunc(_crCell, _tcdfRender);
 			this.trvTracks.AppendColumn(tvcColumn);
@@ -159,13 +157,6 @@ namespace AudioCuesheetEditor.GUI
 			this.addColumn("icon", "", new CellRendererPixbuf(), delegate(TreeViewColumn c, CellRenderer r, TreeModel m, TreeIter i) {
 				((CellRendererPixbuf)r).Pixbuf = ((Track)m.GetValue(i, 0)).getPixIcon();
 			});
-			int intTimeWidth;
-			int intTimeHeight;
-			this.CreatePangoLayout(formatTimeSpan(TimeSpan.Zero)).GetPixelSize(out intTimeWidth, out intTimeHeight);
-			foreach (string strKey in new string[] { "begin", "end", "length" })
-			{
-				dColumns[strKey].MinWidth = intTimeWidth + 6;
-			}
 		}
 
 		/// <summary>
@@ -217,6 +208,7 @@ namespace AudioCuesheetEditor.GUI
 
 		private void OnTrvTracksQueryTooltip(object o, QueryTooltipArgs args)
 		{
+			log.debug("OnTrvTracksQueryTooltip called");
 			TreePath tpPath;
 			TreeViewColumn tvcColumn;
 			int intX;
@@ -322,6 +314,7 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnTrvTracksRowActivated(object o, RowActivatedArgs args)
 		{
+			log.debug("OnTrvTracksRowActivated called");
 			this.OnEditTrackActionActivated(o, args);
 		}
 
@@ -336,7 +329,6 @@ namespace AudioCuesheetEditor.GUI
 		{
 			log.debug("readCuesheetObject called");
 			Cuesheet objCuesheet = objProgram.getObjCuesheet();
-			bool[] arrBRecognition = { bArtistRecognition, bTitleRecognition, bAudiofileRecognition, bCatalogRecognition, bCDTextfileRecognition };
 			this.activateChangeRecognitionOfArtist(false);
 			this.activateChangeRecognitionOfTitle(false);
 			this.activateChangeRecognitionOfAudioFile(false);
@@ -351,16 +343,15 @@ namespace AudioCuesheetEditor.GUI
 			this.lsTracks.Clear();
 			objCuesheet.addTracksToTreeViewModel(this.lsTracks);
 			this.selectTrack(tSelected);
-			this.activateChangeRecognitionOfArtist(arrBRecognition[0]);
-			this.activateChangeRecognitionOfTitle(arrBRecognition[1]);
-			this.activateChangeRecognitionOfAudioFile(arrBRecognition[2]);
-			this.activateChangeRecognitionOfCatalog(arrBRecognition[3]);
-			this.activateChangeRecognitionOfCDTextfile(arrBRecognition[4]);
+			this.activateChangeRecognitionOfArtist(true);
+			this.activateChangeRecognitionOfTitle(true);
+			this.activateChangeRecognitionOfAudioFile(true);
+			this.activateChangeRecognitionOfCatalog(true);
+			this.activateChangeRecognitionOfCDTextfile(true);
 		}
 
 		public void activateChangeRecognitionOfArtist(bool _bActivate)
 		{
-			bArtistRecognition = _bActivate;
 			this.entCDArtist.Changed -= new EventHandler(this.OnEntCDArtistChanged);
 			if (_bActivate)
 			{
@@ -370,7 +361,6 @@ namespace AudioCuesheetEditor.GUI
 
 		public void activateChangeRecognitionOfTitle(bool _bActivate)
 		{
-			bTitleRecognition = _bActivate;
 			this.entCDTitle.Changed -= new EventHandler(this.OnEntCDTitleChanged);
 			if (_bActivate)
 			{
@@ -380,7 +370,6 @@ namespace AudioCuesheetEditor.GUI
 
 		public void activateChangeRecognitionOfAudioFile(bool _bActivate)
 		{
-			bAudiofileRecognition = _bActivate;
 			this.entAudiofile.Changed -= new EventHandler(this.OnEntAudiofileChanged);
 			if (_bActivate)
 			{
@@ -390,7 +379,6 @@ namespace AudioCuesheetEditor.GUI
 
 		public void activateChangeRecognitionOfCatalog(bool _bActivate)
 		{
-			bCatalogRecognition = _bActivate;
 			this.entCatalog.Changed -= new EventHandler(this.OnEntCatalogChanged);
 			if (_bActivate)
 			{
@@ -400,7 +388,6 @@ namespace AudioCuesheetEditor.GUI
 
 		public void activateChangeRecognitionOfCDTextfile(bool _bActivate)
 		{
-			bCDTextfileRecognition = _bActivate;
 			this.entCDTextfile.Changed -= new EventHandler(this.OnEntCDTextfileChanged);
 			if (_bActivate)
 			{
@@ -410,18 +397,21 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnEntCDArtistChanged(object sender, EventArgs e)
 		{
+			log.debug("OnEntCDArtistChanged called");
 			UndoManager.getInstance().traceEdit(objProgram.getObjCuesheet());
 			objProgram.getObjCuesheet().setStrCDArtist(this.entCDArtist.Text);
 		}
 
 		protected void OnEntCDTitleChanged(object sender, EventArgs e)
 		{
+			log.debug("OnEntCDTitleChanged called");
 			UndoManager.getInstance().traceEdit(objProgram.getObjCuesheet());
 			objProgram.getObjCuesheet().setStrCDTitle(this.entCDTitle.Text);
 		}
 
 		protected void OnEntAudiofileChanged(object sender, EventArgs e)
 		{
+			log.debug("OnEntAudiofileChanged called");
 			UndoManager.getInstance().traceEdit(objProgram.getObjCuesheet());
 			objProgram.getObjCuesheet().Audiofile = new Audiofile(this.entAudiofile.Text);
 			objProgram.getObjProjectfile().setBSavedSinceLastChange(false);
@@ -430,6 +420,7 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnEntCatalogChanged(object sender, EventArgs e)
 		{
+			log.debug("OnEntCatalogChanged called");
 			UndoManager.getInstance().traceEdit(objProgram.getObjCuesheet());
 			objProgram.getObjCuesheet().CatalogUPC_EAN = this.entCatalog.Text;
 			objProgram.getObjProjectfile().setBSavedSinceLastChange(false);
@@ -437,6 +428,7 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnEntCDTextfileChanged(object sender, EventArgs e)
 		{
+			log.debug("OnEntCDTextfileChanged called");
 			UndoManager.getInstance().traceEdit(objProgram.getObjCuesheet());
 			objProgram.getObjCuesheet().CDTextfile = this.entCDTextfile.Text;
 			objProgram.getObjProjectfile().setBSavedSinceLastChange(false);
@@ -455,7 +447,7 @@ namespace AudioCuesheetEditor.GUI
 		/// <summary>
 		/// Asks the user for a file, null when cancelled.
 		/// </summary>
-		private string chooseFile(FileChooserAction _fcaAction, string _strPatterns)
+		public string chooseFile(FileChooserAction _fcaAction, string _strPatterns)
 		{
 			bool bOpen = _fcaAction == FileChooserAction.Open;
 			FileChooserDialog fcdChooser = new FileChooserDialog(Catalog.GetString(bOpen ? "generalOpenDialogTitle" : "generalSaveAsTitle"), this, _fcaAction,
@@ -628,7 +620,6 @@ namespace AudioCuesheetEditor.GUI
 					this.setNewCuesheet(objCuesheet);
 					// a cuesheet holds no end of its last track: the audio file's length is taken
 					objCuesheet.SetEndOfLastTrackToAudiofileLength();
-					this.readCuesheetObject();
 				}
 				else
 				{
@@ -672,18 +663,6 @@ namespace AudioCuesheetEditor.GUI
 			log.debug("OnExportActionActivated called");
 			ExportWindow ewExport = new ExportWindow(this);
 			ewExport.TransientFor = this;
-			ewExport.Response += this.OnDialogResponse;
-		}
-
-		/// <summary>
-		/// Closes a dialog that runs on its own when its window is closed.
-		/// </summary>
-		private void OnDialogResponse(object o, ResponseArgs args)
-		{
-			if (args.ResponseId == ResponseType.DeleteEvent)
-			{
-				((Widget)o).Destroy();
-			}
 		}
 
 		#endregion
@@ -729,12 +708,14 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnFindActionActivated(object sender, EventArgs e)
 		{
-			new SearchDialog(this, false).Response += this.OnDialogResponse;
+			log.debug("OnFindActionActivated called");
+			new SearchDialog(this, false);
 		}
 
 		protected void OnReplaceActionActivated(object sender, EventArgs e)
 		{
-			new SearchDialog(this, true).Response += this.OnDialogResponse;
+			log.debug("OnReplaceActionActivated called");
+			new SearchDialog(this, true);
 		}
 
 		protected void OnOptionsActionActivated(object sender, EventArgs e)
@@ -743,7 +724,6 @@ namespace AudioCuesheetEditor.GUI
 			OptionWindow owOptions = new OptionWindow(objProgram.getObjOption());
 			owOptions.TransientFor = this;
 			owOptions.refreshAllDisplayedValues();
-			owOptions.Response += this.OnDialogResponse;
 		}
 
 		private int indexOf(string _strText, string _strSearch, bool _bCaseSensitive)
@@ -840,6 +820,7 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnPlayActionActivated(object sender, EventArgs e)
 		{
+			log.debug("OnPlayActionActivated called");
 			AudioManager amPlayer = objProgram.getAudioManager();
 			if (amPlayer.PlayStatus != PlayState.Paused && getSelectedTrack() != null)
 			{
@@ -853,11 +834,13 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnPauseActionActivated(object sender, EventArgs e)
 		{
+			log.debug("OnPauseActionActivated called");
 			objProgram.getAudioManager().pause();
 		}
 
 		protected void OnStopActionActivated(object sender, EventArgs e)
 		{
+			log.debug("OnStopActionActivated called");
 			objProgram.getAudioManager().stop();
 		}
 
@@ -878,36 +861,43 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnPreviousTrackActionActivated(object sender, EventArgs e)
 		{
+			log.debug("OnPreviousTrackActionActivated called");
 			this.jumpTracks(-1);
 		}
 
 		protected void OnNextTrackActionActivated(object sender, EventArgs e)
 		{
+			log.debug("OnNextTrackActionActivated called");
 			this.jumpTracks(1);
 		}
 
 		protected void OnBtnFastReversePressed(object sender, EventArgs e)
 		{
+			log.debug("OnBtnFastReversePressed called");
 			objProgram.getAudioManager().fastReverse();
 		}
 
 		protected void OnBtnFastForwardPressed(object sender, EventArgs e)
 		{
+			log.debug("OnBtnFastForwardPressed called");
 			objProgram.getAudioManager().fastForward();
 		}
 
 		protected void OnBtnFastReleased(object sender, EventArgs e)
 		{
+			log.debug("OnBtnFastReleased called");
 			objProgram.getAudioManager().normalPlaybackSpeed();
 		}
 
 		protected void OnHsPositionChangeValue(object o, ChangeValueArgs args)
 		{
+			log.debug("OnHsPositionChangeValue called");
 			objProgram.getAudioManager().seek(this.hsPosition.Value);
 		}
 
 		protected void OnHsVolumeValueChanged(object sender, EventArgs e)
 		{
+			log.debug("OnHsVolumeValueChanged called");
 			objProgram.getAudioManager().Volume = (float)this.hsVolume.Value;
 		}
 
@@ -928,6 +918,7 @@ namespace AudioCuesheetEditor.GUI
 		[GLib.ConnectBefore]
 		protected void OnKeyPressEvent(object o, KeyPressEventArgs args)
 		{
+			log.debug("OnKeyPressEvent called");
 			if (objProgram.getObjOption().getBMediakeyboardHotkeyRecognition())
 			{
 				switch (args.Event.KeyValue)
@@ -969,6 +960,7 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnWindowStateEvent(object o, WindowStateEventArgs args)
 		{
+			log.debug("OnWindowStateEvent called");
 			bWindowMaximized = (args.Event.NewWindowState & Gdk.WindowState.Maximized) != 0;
 		}
 
@@ -1022,11 +1014,13 @@ namespace AudioCuesheetEditor.GUI
 
 		protected void OnDeleteEvent(object sender, DeleteEventArgs a)
 		{
+			log.debug("OnDeleteEvent called");
 			a.RetVal = !this.quit();
 		}
 
 		protected void OnQuitActionActivated(object sender, EventArgs e)
 		{
+			log.debug("OnQuitActionActivated called");
 			this.quit();
 		}
 

@@ -78,7 +78,7 @@ namespace AudioCuesheetEditor.GUI
 			btnPlayer.CanFocus = true;
 			btnPlayer.Name = _strName;
 			btnPlayer.Relief = global::Gtk.ReliefStyle.None;
-			btnPlayer.TooltipText = _strTooltip;
+			btnPlayer.TooltipText = _strTooltip.Replace("_", "");
 			btnPlayer.Image = new global::Gtk.Image(global::Stetic.IconLoader.LoadIcon(this, _strStockId, global::Gtk.IconSize.Button));
 			this.hboxPlayer.PackStart(btnPlayer, false, false, 0);
 			return btnPlayer;
