@@ -91,6 +91,7 @@ namespace AudioCuesheetEditor.GUI
                 }
 
                 hEditState[CONST_STR_TRACKS] = trInArray;
+                hEditState[CONST_STR_POSITION] = cs.getUsedPositions();
 
                 if (cs.Audiofile != null)
                 {
@@ -185,6 +186,7 @@ namespace AudioCuesheetEditor.GUI
                     }
 
                     hEditState[CONST_STR_TRACKS] = trInArray;
+                    hEditState[CONST_STR_POSITION] = cs.getUsedPositions();
 
                     if (cs.Audiofile != null)
                     {
@@ -211,6 +213,7 @@ namespace AudioCuesheetEditor.GUI
                     {
                         for (int i = 0; i < trInNewArray.Length; i++)
                         {
+                            trInNewArray[i].setIntPosition(((int[])hOldEditState[CONST_STR_POSITION])[i]);
                             cs.addTrack(trInNewArray[i]);
                         }
                     }
@@ -323,6 +326,7 @@ namespace AudioCuesheetEditor.GUI
                     }
 
                     hEditState[CONST_STR_TRACKS] = trInArray;
+                    hEditState[CONST_STR_POSITION] = cs.getUsedPositions();
 
                     hEditState[CONST_STR_AUDIOFILE] = cs.Audiofile.FilePath;
 
@@ -340,6 +344,7 @@ namespace AudioCuesheetEditor.GUI
                     Track[] trInNewArray = (Track[])hOldEditState[CONST_STR_TRACKS];
                     for (int i = 0; i < trInNewArray.Length; i++)
                     {
+                        trInNewArray[i].setIntPosition(((int[])hOldEditState[CONST_STR_POSITION])[i]);
                         cs.addTrack(trInNewArray[i]);
                     }
 

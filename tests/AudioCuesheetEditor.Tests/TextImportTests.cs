@@ -113,18 +113,32 @@ namespace AudioCuesheetEditor.Tests
 		public void TracksPastedAfterTheFirstTrackBecomeTracksTwoAndThree()
 		{
 			Program objProgram = ProgramFixture.start();
-			ProgramFixture.activate("AddTrackAction");
-			Track t1 = objProgram.getObjMainWindow().getSelectedTrack();
-			t1.setTsEnd(TimeSpan.FromMinutes(2));
+			Track[] arrTracks = new Track[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ProgramFixture.activate("AddTrackAction");
+				arrTracks[i] = objProgram.getObjMainWindow().getSelectedTrack();
+				arrTracks[i].setTsEnd(TimeSpan.FromMinutes(2 * i + 2));
+			}
+			objProgram.getObjMainWindow().selectTrack(arrTracks[0]);
 			Clipboard.Get(Gdk.Selection.Clipboard).Text = "Pasted 1 - Song 1\t00:05:00\nPasted 2 - Song 2\t00:08:00\n";
 			ProgramFixture.widget<TreeView>(objProgram.getObjMainWindow(), "trvTracks").GrabFocus();
 			ProgramFixture.activate("PasteAction");
 			Cuesheet objCuesheet = objProgram.getObjCuesheet();
-			Assert.Equal(3, objCuesheet.getTrackCount());
-			Assert.Equal("Pasted 1", objCuesheet.getTrackAtPosition(2).Artist);
-			Assert.Equal("Pasted 2", objCuesheet.getTrackAtPosition(3).Artist);
+			Assert.Equal(5, objCuesheet.getTrackCount());
+			Assert.Same(arrTracks[0], objCuesheet.getTrackAtArrayPosition(0));
+			Assert.Equal("Pasted 1", objCuesheet.getTrackAtArrayPosition(1).Artist);
+			Assert.Equal("Pasted 2", objCuesheet.getTrackAtArrayPosition(2).Artist);
+			Assert.Same(arrTracks[1], objCuesheet.getTrackAtArrayPosition(3));
+			Assert.Same(arrTracks[2], objCuesheet.getTrackAtArrayPosition(4));
+			Assert.Equal(new int[] { 1, 2, 3, 4, 5 }, objCuesheet.getUsedPositions());
+			Assert.Equal(TimeSpan.FromMinutes(2), objCuesheet.getTrackAtPosition(2).getTsBegin());
+			Assert.Equal(TimeSpan.FromMinutes(5), objCuesheet.getTrackAtPosition(3).getTsBegin());
 			Assert.Equal(TimeSpan.FromMinutes(8), objCuesheet.getTrackAtPosition(3).getTsEnd());
-			Assert.True(UndoManager.getInstance().isUndoAvailable());
+
+			ProgramFixture.activate("UndoAction");
+			Assert.Equal(arrTracks, new Track[] { objCuesheet.getTrackAtPosition(1), objCuesheet.getTrackAtPosition(2), objCuesheet.getTrackAtPosition(3) });
+			Assert.Equal(new int[] { 1, 2, 3 }, objCuesheet.getUsedPositions());
 		}
 	}
 }

@@ -207,6 +207,15 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 			log.debug("Method addTrack from class Cuesheet called with " + _objTrack + ", " + _objAfterTrack);
 			try {
 				if(_objTrack != null) {	
+					if(_objTrack.getIntPosition() <= 0 && arrObjTrack != null && _objAfterTrack != null) {
+						// the track takes the position after _objAfterTrack, the tracks after it move up by one
+						foreach(Track objTrack in arrObjTrack) {
+							if(objTrack.getIntPosition() > _objAfterTrack.getIntPosition()) {
+								objTrack.setIntPosition(objTrack.getIntPosition() + 1);
+							}
+						}
+						_objTrack.setIntPosition(_objAfterTrack.getIntPosition() + 1);
+					}
 					if(_objTrack.getIntPosition() <= 0) {
 						_objTrack.setIntPosition(getLowestFreePosition());
 					}
@@ -343,6 +352,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 							addTrack(t);
 						} else {
 							addTrack(t, _insertAfter);
+							_insertAfter = t;
 						}
 						if(arrTracks == null) {
 							arrTracks = new Track[1];
