@@ -24,12 +24,12 @@ namespace AudioCuesheetEditor.Tests
 		[Fact]
 		public void SavedCuesheetOpensWithTheSameDataAndFrames()
 		{
-			Program objProgram = ProgramFixture.start();
+			Program objProgram = ProgramFixture.start("<showTimeSpansInCuesheetStyle>True</showTimeSpansInCuesheetStyle>");
 			Cuesheet objCuesheet = objProgram.getObjCuesheet();
 			objCuesheet.setStrCDArtist("CD Artist");
 			objCuesheet.setStrCDTitle("CD Title");
 			objCuesheet.CatalogUPC_EAN = "1234567890123";
-			objCuesheet.Audiofile = new Audiofile(ProgramFixture.writeWav("album.wav", 1));
+			objCuesheet.Audiofile = new Audiofile(ProgramFixture.writeWav("album.wav", 90));
 			addTrack(objCuesheet, "A1", "T1", TimeSpan.Zero, TimeSpan.FromSeconds(60));
 			Track t2 = addTrack(objCuesheet, "A2", "T2", TimeSpan.FromSeconds(60), TimeSpan.FromSeconds(62.5));
 			t2.ISRC = "DEA123456789";
@@ -66,6 +66,9 @@ namespace AudioCuesheetEditor.Tests
 			Assert.Equal(62493, (int)csLoaded.getTrackAtPosition(3).getTsBegin().TotalMilliseconds);
 			Assert.Equal(62493, (int)tLoaded.getTsEnd().TotalMilliseconds);
 			Assert.Equal(2493, (int)tLoaded.Pregap.TotalMilliseconds);
+			// as on opening: the last track ends with the audio file, its length shows the frames of the file
+			csLoaded.SetEndOfLastTrackToAudiofileLength();
+			Assert.Equal("00:27:38", objProgram.getObjMainWindow().formatTimeSpan(csLoaded.getTrackAtPosition(3).getTsLength()));
 
 			// saved again, the times stay on their frames
 			Assert.True(csLoaded.exportCuesheet(strPath));

@@ -46,6 +46,7 @@ namespace AudioCuesheetEditor.GUI
 			{
 				this.Maximize();
 			}
+			this.Show();
 			this.addTooltips();
 			this.refresh();
 			this.readCuesheetObject();
@@ -168,7 +169,9 @@ namespace AudioCuesheetEditor.GUI
 			_tsTime = _tsTime.Duration();
 			if (objProgram.getObjOption().getBShowTimeSpansInCuesheetStyle())
 			{
-				return String.Format("{0}{1:00}:{2:00}:{3:00}", strSign, (int)_tsTime.TotalMinutes, _tsTime.Seconds, _tsTime.Milliseconds * 75 / 1000);
+				// a frame read from a cuesheet is rounded up to the next tick: one tick more keeps a difference of two on its frame
+				long lngFrames = (_tsTime.Ticks + 1) * 75 / TimeSpan.TicksPerSecond;
+				return String.Format("{0}{1:00}:{2:00}:{3:00}", strSign, lngFrames / (60 * 75), lngFrames / 75 % 60, lngFrames % 75);
 			}
 			return String.Format("{0}{1:00}:{2:00}:{3:00}", strSign, (int)_tsTime.TotalHours, _tsTime.Minutes, _tsTime.Seconds);
 		}

@@ -244,7 +244,6 @@ namespace AudioCuesheetEditor.GUI
 			}
 			this.DefaultWidth = 800;
 			this.DefaultHeight = 600;
-			this.Show();
 			this.DeleteEvent += new global::Gtk.DeleteEventHandler(this.OnDeleteEvent);
 			this.WindowStateEvent += new global::Gtk.WindowStateEventHandler(this.OnWindowStateEvent);
 			this.KeyPressEvent += new global::Gtk.KeyPressEventHandler(this.OnKeyPressEvent);
