@@ -169,13 +169,20 @@ namespace AudioCuesheetEditor.Update
 			Thread thrRead = new Thread(() => { bRead = readVersionXml(); });
 			thrRead.IsBackground = true;
 			thrRead.Start();
-			while (thrRead.IsAlive)
+			// closing the progress dialog cancels the check: nothing more is shown
+			bool bCancelled = false;
+			pdProgress.Destroyed += delegate { bCancelled = true; };
+			while (thrRead.IsAlive && !bCancelled)
 			{
 				while (Application.EventsPending())
 				{
 					Application.RunIteration();
 				}
 				thrRead.Join(50);
+			}
+			if (bCancelled)
+			{
+				return;
 			}
 			pdProgress.setProgress(100, "");
 			pdProgress.Destroy();

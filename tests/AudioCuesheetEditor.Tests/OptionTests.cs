@@ -44,6 +44,10 @@ namespace AudioCuesheetEditor.Tests
 
 			objLoaded.setStrInputfileScheme("%artist% %artist%");
 			Assert.Equal("%position% %artist% - %title%", objLoaded.getStrInputfileScheme());
+
+			objOption.setBToolbarVisible(false);
+			objOption.resetOptions();
+			Assert.True(objOption.getBToolbarVisible());
 		}
 
 		[Fact]

@@ -44,18 +44,27 @@ namespace AudioCuesheetEditor.Tests
 			Assert.Equal("Love me", selectedTitle(mwMain));
 			Assert.Equal("No more results found.", strStatus);
 
-			mwMain.findNextResult("love", "hate", false, true);
-			Assert.Equal("hate me", selectedTitle(mwMain));
-			Assert.Equal(2, mwMain.ReplaceAll("LOVE", "Peace", false));
+			// each Replace takes the next occurrence, never the text that it put in, then nothing is found
 			Cuesheet objCuesheet = mwMain.getObjProgram().getObjCuesheet();
+			string[] arrStrExpected = { "LOVE! me", "Endless LOVE!", "LOVE! again", "LOVE! again" };
+			foreach (string strExpected in arrStrExpected)
+			{
+				mwMain.findNextResult("love", "LOVE!", false, true);
+				Assert.Equal(strExpected, selectedTitle(mwMain));
+			}
+			Assert.Equal("No more results found.", strStatus);
+			Assert.Equal("LOVE! me", objCuesheet.getTrackAtPosition(1).Title);
+			Assert.Equal("Endless LOVE!", objCuesheet.getTrackAtPosition(3).Title);
+
+			Assert.Equal(3, mwMain.ReplaceAll("LOVE!", "Peace", false));
 			Assert.Equal("Endless Peace", objCuesheet.getTrackAtPosition(3).Title);
 			Assert.Equal("Peace again", objCuesheet.getTrackAtPosition(4).Title);
 			Assert.Equal(0, mwMain.ReplaceAll("love", "x", true));
 
 			ProgramFixture.activate("UndoAction");
 			ProgramFixture.activate("UndoAction");
-			Assert.Equal("love again", objCuesheet.getTrackAtPosition(4).Title);
-			Assert.Equal("Endless LOVE", objCuesheet.getTrackAtPosition(3).Title);
+			Assert.Equal("LOVE! again", objCuesheet.getTrackAtPosition(4).Title);
+			Assert.Equal("Endless LOVE!", objCuesheet.getTrackAtPosition(3).Title);
 			ProgramFixture.activate("RedoAction");
 			Assert.Equal("Endless Peace", objCuesheet.getTrackAtPosition(3).Title);
 		}

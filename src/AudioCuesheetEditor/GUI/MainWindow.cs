@@ -29,6 +29,9 @@ namespace AudioCuesheetEditor.GUI
 		private ListStore lsTracks;
 		private Dictionary<string, TreeViewColumn> dColumns = new Dictionary<string, TreeViewColumn>();
 		private bool bWindowMaximized;
+		private Track tLastReplaced;
+		private int intArtistReplacedTo;
+		private int intTitleReplacedTo;
 
 		public MainWindow(Program _objProgram) : base(Gtk.WindowType.Toplevel)
 		{
@@ -729,9 +732,9 @@ namespace AudioCuesheetEditor.GUI
 			owOptions.refreshAllDisplayedValues();
 		}
 
-		private int indexOf(string _strText, string _strSearch, bool _bCaseSensitive)
+		private int indexOf(string _strText, string _strSearch, int _intStart, bool _bCaseSensitive)
 		{
-			return _strText.IndexOf(_strSearch, _bCaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+			return _intStart > _strText.Length ? -1 : _strText.IndexOf(_strSearch, _intStart, _bCaseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -760,8 +763,10 @@ namespace AudioCuesheetEditor.GUI
 			for (; intIndex >= 0 && intIndex < objCuesheet.getTrackCount(); intIndex += intStep)
 			{
 				Track tTrack = objCuesheet.getTrackAtArrayPosition(intIndex);
-				int intArtist = indexOf(tTrack.Artist, _strSearch, _bCaseSensitive);
-				int intTitle = indexOf(tTrack.Title, _strSearch, _bCaseSensitive);
+				// in the track of the last replacement, a replacement goes on after the text that it put in
+				bool bGoesOn = _strReplace != null && object.ReferenceEquals(tTrack, tLastReplaced);
+				int intArtist = indexOf(tTrack.Artist, _strSearch, bGoesOn ? intArtistReplacedTo : 0, _bCaseSensitive);
+				int intTitle = indexOf(tTrack.Title, _strSearch, bGoesOn ? intTitleReplacedTo : 0, _bCaseSensitive);
 				if (intArtist >= 0 || intTitle >= 0)
 				{
 					if (_strReplace != null)
@@ -770,11 +775,16 @@ namespace AudioCuesheetEditor.GUI
 						if (intArtist >= 0)
 						{
 							tTrack.Artist = tTrack.Artist.Substring(0, intArtist) + _strReplace + tTrack.Artist.Substring(intArtist + _strSearch.Length);
+							intArtistReplacedTo = intArtist + _strReplace.Length;
+							intTitleReplacedTo = 0;
 						}
 						else
 						{
 							tTrack.Title = tTrack.Title.Substring(0, intTitle) + _strReplace + tTrack.Title.Substring(intTitle + _strSearch.Length);
+							intArtistReplacedTo = tTrack.Artist.Length + 1;
+							intTitleReplacedTo = intTitle + _strReplace.Length;
 						}
+						tLastReplaced = tTrack;
 						objProgram.getObjProjectfile().setBSavedSinceLastChange(false);
 						this.trvTracks.QueueDraw();
 					}
