@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Gtk;
 
@@ -21,6 +22,22 @@ namespace AudioCuesheetEditor.FileAccess
 
 		private string strFilePath;
 		private bool bSavedSinceLastChange = true;
+
+		/// <summary>
+		/// Lets a project file name only the types that a cuesheet holds: the program's own and the list of a track's warnings.
+		/// </summary>
+		private class ProjectfileBinder : SerializationBinder
+		{
+			public override Type BindToType(string _strAssemblyName, string _strTypeName)
+			{
+				Type tType = Type.GetType(_strTypeName + ", " + _strAssemblyName);
+				if (tType != typeof(List<WarningType>) && (tType == null || tType.Assembly != typeof(Cuesheet).Assembly))
+				{
+					throw new SerializationException("A project file can not hold the type " + _strTypeName + ", " + _strAssemblyName);
+				}
+				return tType;
+			}
+		}
 
 		public void setBSavedSinceLastChange(bool _bSavedSinceLastChange)
 		{
@@ -95,7 +112,7 @@ namespace AudioCuesheetEditor.FileAccess
 			{
 				using (FileStream fsProject = new FileStream(_strFilePath, FileMode.Open, System.IO.FileAccess.Read))
 				{
-					csLoaded = (Cuesheet)new BinaryFormatter().Deserialize(fsProject);
+					csLoaded = (Cuesheet)new BinaryFormatter() { Binder = new ProjectfileBinder() }.Deserialize(fsProject);
 				}
 				strFilePath = _strFilePath;
 				bSavedSinceLastChange = true;

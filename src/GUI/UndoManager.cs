@@ -220,11 +220,11 @@ namespace AudioCuesheetEditor.GUI
 
                     if (String.IsNullOrEmpty((string)hOldEditState[CONST_STR_AUDIOFILE]))
                     {
-                        cs.Audiofile = new Audiofile((string)hOldEditState[CONST_STR_AUDIOFILE]);
+                        cs.Audiofile = null;
                     }
                     else
                     {
-                        if ((string)hOldEditState[CONST_STR_AUDIOFILE] != cs.Audiofile.FilePath)
+                        if (cs.Audiofile == null || (string)hOldEditState[CONST_STR_AUDIOFILE] != cs.Audiofile.FilePath)
                         {
                             cs.Audiofile = new Audiofile((string)hOldEditState[CONST_STR_AUDIOFILE]);
                         }
@@ -328,7 +328,7 @@ namespace AudioCuesheetEditor.GUI
                     hEditState[CONST_STR_TRACKS] = trInArray;
                     hEditState[CONST_STR_POSITION] = cs.getUsedPositions();
 
-                    hEditState[CONST_STR_AUDIOFILE] = cs.Audiofile.FilePath;
+                    hEditState[CONST_STR_AUDIOFILE] = cs.Audiofile == null ? null : cs.Audiofile.FilePath;
 
                 }// if (hOldEditState[CONST_STR_OBJECT] is Cuesheet)
 
@@ -348,7 +348,11 @@ namespace AudioCuesheetEditor.GUI
                         cs.addTrack(trInNewArray[i]);
                     }
 
-                    if ((string)hOldEditState[CONST_STR_AUDIOFILE] != cs.Audiofile.FilePath)
+                    if (String.IsNullOrEmpty((string)hOldEditState[CONST_STR_AUDIOFILE]))
+                    {
+                        cs.Audiofile = null;
+                    }
+                    else if (cs.Audiofile == null || (string)hOldEditState[CONST_STR_AUDIOFILE] != cs.Audiofile.FilePath)
                     {
                         cs.Audiofile = new Audiofile((string)hOldEditState[CONST_STR_AUDIOFILE]);
                     }

@@ -40,6 +40,38 @@ namespace AudioCuesheetEditor.Tests
 			Assert.False(pfProject.getBSavedSinceLastChange());
 		}
 
+		/// <summary>
+		/// Not a part of a project: notes when a project file brings it into being.
+		/// </summary>
+		[Serializable]
+		public class ForeignObject
+		{
+			public static bool bDeserialized;
+
+			[System.Runtime.Serialization.OnDeserialized]
+			private void onDeserialized(System.Runtime.Serialization.StreamingContext _scContext)
+			{
+				bDeserialized = true;
+			}
+		}
+
+		[Fact]
+		public void ProjectFileOfAnotherTypeIsNotOpenedNorBuilt()
+		{
+			Program objProgram = ProgramFixture.start();
+			string strPath = ProgramFixture.tempFile("foreign" + Projectfile.CONST_STR_PROJECT_EXTENSION);
+			using (System.IO.FileStream fsProject = System.IO.File.Create(strPath))
+			{
+				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fsProject, new ForeignObject());
+			}
+			Cuesheet objCuesheet = objProgram.getObjCuesheet();
+			objProgram.getObjMainWindow().openProject(strPath);
+			ProgramFixture.processEvents();
+			Assert.False(ForeignObject.bDeserialized);
+			Assert.Same(objCuesheet, objProgram.getObjCuesheet());
+			Assert.Single(ProgramFixture.lMessages);
+		}
+
 		[Fact]
 		public void LastProjectsListIsCutAtTheLastProjectCount()
 		{

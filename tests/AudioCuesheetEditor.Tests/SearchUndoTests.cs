@@ -80,6 +80,7 @@ namespace AudioCuesheetEditor.Tests
 			ProgramFixture.activate("UndoAction");
 			Assert.Equal("", objCuesheet.getStrCDTitle());
 			Assert.Equal("", entCDTitle.Text);
+			Assert.Null(objCuesheet.Audiofile);
 			ProgramFixture.activate("RedoAction");
 			Assert.Equal("Album", objCuesheet.getStrCDTitle());
 			Assert.Equal("Album", entCDTitle.Text);
@@ -94,6 +95,14 @@ namespace AudioCuesheetEditor.Tests
 			ProgramFixture.activate("RedoAction");
 			Assert.Equal("Edited", tTrack.Artist);
 			Assert.Equal(TimeSpan.FromMinutes(4), tTrack.getTsEnd());
+
+			// the audio file goes and comes back with undo and redo
+			string strWav = ProgramFixture.writeWav("undo.wav", 1);
+			ProgramFixture.widget<Gtk.Entry>(mwMain, "entAudiofile").Text = strWav;
+			ProgramFixture.activate("UndoAction");
+			Assert.Null(objCuesheet.Audiofile);
+			ProgramFixture.activate("RedoAction");
+			Assert.Equal(strWav, objCuesheet.Audiofile.FilePath);
 		}
 	}
 }

@@ -85,6 +85,15 @@ namespace AudioCuesheetEditor.Tests
 			Assert.Equal(TimeSpan.FromMinutes(3), objCuesheet.getTrackAtPosition(1).getTsEnd());
 			Assert.Equal(TimeSpan.FromMinutes(3), objCuesheet.getTrackAtPosition(2).getTsBegin());
 			Assert.Equal(TimeSpan.FromMinutes(5), objCuesheet.getTrackAtPosition(2).getTsEnd());
+
+			// without the automatic calculation, a length still follows the track before
+			ProgramFixture.start("<automaticallyCalculateTimes>False</automaticallyCalculateTimes>");
+			objCuesheet = new Cuesheet(analyse("lengths.txt", "A - T\t00:03:00\nB - U\t00:02:00\n", "%artist% - %title%\t%length%"));
+			Assert.Equal(TimeSpan.FromMinutes(3), objCuesheet.getTrackAtPosition(2).getTsBegin());
+			Assert.Equal(TimeSpan.FromMinutes(5), objCuesheet.getTrackAtPosition(2).getTsEnd());
+
+			// a file without lines gives no tracks
+			Assert.Equal(0, new Cuesheet(analyse("empty.txt", "", "%artist% - %title%\t%length%")).getTrackCount());
 		}
 
 		[Fact]

@@ -73,6 +73,55 @@ namespace AudioCuesheetEditor.Tests
 			Assert.Equal("The position is used twice or doesn't follow the previous one.", MainWindow.getWarningText(WarningType.InvalidTrackPosition));
 		}
 
+		/// <summary>
+		/// Types a text into an entry of the dialog and leaves it, as the user does.
+		/// </summary>
+		private static Gtk.Entry enter(TrackEditDialog _tedEdit, string _strEntry, string _strText)
+		{
+			Gtk.Entry entEntry = ProgramFixture.widget<Gtk.Entry>(_tedEdit, _strEntry);
+			entEntry.Text = _strText;
+			typeof(TrackEditDialog).GetMethod(_strEntry + "FocusOut", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(_tedEdit, new object[] { entEntry, null });
+			return entEntry;
+		}
+
+		[Fact]
+		public void TrackEditDialogChecksTheEnteredTimesAndWritesThemToTheTrack()
+		{
+			ProgramFixture.start();
+			Track tTrack = addTrackThroughMainWindow(TimeSpan.FromMinutes(3));
+			TrackEditDialog tedEdit = new TrackEditDialog(tTrack);
+			try
+			{
+				enter(tedEdit, "entTrackEnd", "00:05:00");
+				Assert.Null(enter(tedEdit, "entTrackBegin", "00:04:00").TooltipText);
+				Assert.NotNull(enter(tedEdit, "entTrackEnd", "00:03:00").TooltipText);
+				Gtk.Entry entISRC = ProgramFixture.widget<Gtk.Entry>(tedEdit, "entTrackISRC");
+				entISRC.Text = "DEA1B2345678";
+				Assert.Equal("DEA1B2345678", entISRC.Text);
+				Assert.Null(entISRC.TooltipText);
+			}
+			finally
+			{
+				tedEdit.Destroy();
+			}
+
+			// a length with no end yet gives the end after the begin
+			tTrack.setTsBegin(TimeSpan.FromMinutes(1));
+			tTrack.setTsEnd(TimeSpan.Zero);
+			tedEdit = new TrackEditDialog(tTrack);
+			try
+			{
+				enter(tedEdit, "entTrackLength", "00:02:00");
+				ProgramFixture.widget<Gtk.Button>(tedEdit, "buttonOk").Click();
+				Assert.Equal(TimeSpan.FromMinutes(1), tTrack.getTsBegin());
+				Assert.Equal(TimeSpan.FromMinutes(3), tTrack.getTsEnd());
+			}
+			finally
+			{
+				tedEdit.Destroy();
+			}
+		}
+
 		[Fact]
 		public void FlagsTextSetsTheFourFlagsAndIsBuiltFromThem()
 		{

@@ -327,7 +327,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 						}
 					}
 					if(_tsLength >= TimeSpan.Zero && _tsBegin == TimeSpan.Zero && _tsEnd == TimeSpan.Zero) {
-						TimeSpan tsLastEnd = getTrackAtArrayPosition(getTrackCount()-1).getTsEnd();
+						TimeSpan tsLastEnd = getTrackAtArrayPosition(intArrayPosition-1).getTsEnd();
 						trackTmp.setTsBegin(tsLastEnd);
 						trackTmp.setTsEnd(tsLastEnd + _tsLength);
 					}
@@ -793,7 +793,9 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 							_tiInput.getTsLengthForLine(i),
 							_tiInput.getTsPregapForLine(i));
 					}
-					Array.Sort(arrObjTrack, delegate(Track t1, Track t2) { return t1.getIntPosition().CompareTo(t2.getIntPosition()); });
+					if(arrObjTrack != null) {
+						Array.Sort(arrObjTrack, delegate(Track t1, Track t2) { return t1.getIntPosition().CompareTo(t2.getIntPosition()); });
+					}
 					SetEndOfLastTrackToAudiofileLength();
 					bLoaded = true;
 				}

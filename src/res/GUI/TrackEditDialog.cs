@@ -68,8 +68,9 @@ namespace AudioCuesheetEditor.GUI
 			//Check is user input for begin is valid
 			if (TimeSpan.TryParse (((Entry)sender).Text, out tsTrackTimeIn))
 			{
-				//Check if begin is lower than End
-				if (tsTrackTimeIn > tTrackToEdit.getTsEnd ())
+				//Check if begin is lower than the entered end
+				TimeSpan tsTrackTimeInEnd = TimeSpan.Zero;
+				if (TimeSpan.TryParse (entTrackEnd.Text, out tsTrackTimeInEnd) && tsTrackTimeIn > tsTrackTimeInEnd)
 				{
 					entTrackBegin.ModifyBase (StateType.Normal, orange);
 					entTrackBegin.TooltipText = Mono.Unix.Catalog.GetString ("Invalid start or end! Please enter a valid start less than end.");
@@ -103,8 +104,9 @@ namespace AudioCuesheetEditor.GUI
 			//Check is user input for end is valid
 			if (TimeSpan.TryParse (((Entry)sender).Text, out tsTrackTimeIn))
 			{
-				//Check if end is higher than begin
-				if (tsTrackTimeIn < tTrackToEdit.getTsBegin ()) 
+				//Check if end is higher than the entered begin
+				TimeSpan tsTrackTimeInBegin = TimeSpan.Zero;
+				if (TimeSpan.TryParse (entTrackBegin.Text, out tsTrackTimeInBegin) && tsTrackTimeIn < tsTrackTimeInBegin)
 				{
 					entTrackEnd.ModifyBase (StateType.Normal, orange);
 					entTrackEnd.TooltipText = Mono.Unix.Catalog.GetString ("Invalid start or end! Please enter a valid start less than end.");
@@ -162,9 +164,10 @@ namespace AudioCuesheetEditor.GUI
 						}
 						else
 						{
-							if (tTrackToEdit.getTsEnd () < TimeSpan.Zero)
+							if (tTrackToEdit.getTsEnd () <= TimeSpan.Zero)
 							{
-								tsTrackTimeInBegin = tsTrackTimeInBegin + tsTrackTimeIn;
+								tsTrackTimeInEnd = tsTrackTimeInBegin + tsTrackTimeIn;
+								entTrackEnd.Text = tsTrackTimeInEnd.ToString ();
 							}
 							else
 							{
@@ -365,10 +368,10 @@ namespace AudioCuesheetEditor.GUI
 					}
 				}
 				
-				//Check if digit
+				//Check if digit, the registrant code may hold letters too
 				if (i >= 2)
 				{
-					if (!Regex.IsMatch (strInput.Substring (i,1), "[0-9]{1}"))
+					if (!Regex.IsMatch (strInput.Substring (i,1), i < 5 ? "[A-Za-z0-9]{1}" : "[0-9]{1}"))
 					{
 						((Entry)sender).Text = strInput.Substring (0,i);
 						break;
@@ -386,7 +389,7 @@ namespace AudioCuesheetEditor.GUI
 					log.warning ("Parsing of color failed!");
 				}
 				((Entry)sender).ModifyBase (StateType.Normal, orange);
-				((Entry)sender).TooltipText = Mono.Unix.Catalog.GetString ("isrc code is not in correct format! The format should be 2 letter country code, 3 digits label code, 2 digits and 5 digits running order.");
+				((Entry)sender).TooltipText = Mono.Unix.Catalog.GetString ("isrc code is not in correct format! The format should be 2 letter country code, 3 letters or digits label code, 2 digits and 5 digits running order.");
 			}
 			else
 			{
