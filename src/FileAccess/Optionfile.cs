@@ -239,7 +239,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntWindowHeight()
 		{
 			log.debug ("getIntWindowHeight of Optionfile called");
-			int intValue = 600;
+			int intValue = Option.CONST_INT_DEFAULT_WINDOW_HEIGHT;
 
 			try
 			{
@@ -264,7 +264,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntWindowWidth()
 		{
 			log.debug ("getIntWindowWidth of Optionfile called");
-			int intValue = 800;
+			int intValue = Option.CONST_INT_DEFAULT_WINDOW_WIDTH;
 
 			try
 			{
@@ -289,7 +289,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntWindowX()
 		{
 			log.debug ("getIntWindowX of Optionfile called");
-			int intValue = -1;
+			int intValue = Option.CONST_INT_DEFAULT_WINDOW_X;
 
 			try
 			{
@@ -314,7 +314,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntWindowY()
 		{
 			log.debug ("getIntWindowY of Optionfile called");
-			int intValue = -1;
+			int intValue = Option.CONST_INT_DEFAULT_WINDOW_Y;
 
 			try
 			{
@@ -370,7 +370,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntLastProjectCount()
 		{
 			log.debug ("getIntLastProjectCount of Optionfile called");
-			int intValue = 5;
+			int intValue = Option.CONST_INT_DEFAULT_LAST_PROJECT_COUNT;
 
 			try
 			{
@@ -451,7 +451,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntAutosaveTime()
 		{
 			log.debug ("getIntAutosaveTime of Optionsfile called");
-			int intValue = 5;
+			int intValue = Option.CONST_INT_DEFAULT_AUTOSAVE_TIME;
 
 			try
 			{
@@ -634,7 +634,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public int getIntProxyPort()
 		{
 			log.debug ("getIntProxyPort of Optionsfile called");
-			int intValue = -1;
+			int intValue = Option.CONST_INT_DEFAULT_PROXY_PORT;
 
 			try
 			{
@@ -936,7 +936,7 @@ namespace AudioCuesheetEditor.FileAccess
         {
             get
             {
-                float volume = 100;
+                float volume = Option.CONST_F_DEFAULT_AUDIO_VOLUME;
                 try
                 {
                     if (xmlConfiguration != null)

@@ -122,7 +122,7 @@ namespace AudioCuesheetEditor.GUI
 			this.addLanguagesToCbSelectedLanguage ();
 			this.addUpdatesToCbUpdateCheck ();
 			this.addTooltips();
-			this.sbLastProjectCount.SetRange(0,25);
+			this.sbLastProjectCount.SetRange(0,Option.CONST_INT_MAX_LAST_PROJECT_COUNT);
 			entProxyPassword.Visibility=false;
 			
 			this.dPagesExpertOptions = new Dictionary<Widget,string>();
