@@ -375,8 +375,7 @@ namespace AudioCuesheetEditor
 			{
 				if(_language.Contains("(") && _language.Contains(")"))
 				{
-					string lang = _language.Substring(_language.IndexOf("(")+1, _language.LastIndexOf(")") - _language.IndexOf("(") - 1); //Example: "English (en-US)" to "en-US"
-					strSelectedLanguage = lang;
+					strSelectedLanguage = _language.Substring(_language.IndexOf("(")+1, _language.LastIndexOf(")") - _language.IndexOf("(") - 1); //Example: "English (en-US)" to "en-US"
 				}
 				else
 				{

@@ -283,7 +283,7 @@ namespace AudioCuesheetEditor.GUI
 			objOption.setBToolbarVisible(this.cbToolbarVisible.Active);
 			
 			objOption.setUpdateCheck(this.cbUpdateCheck.Active);
-			objOption.setSelectedLanguage((string)this.cbSelectedLanguage.ActiveText);
+			objOption.setSelectedLanguage(this.cbSelectedLanguage.ActiveText);
 			this.objOption.setBShowStatusbar(this.cbShowStatusbar.Active);
 		this.objOption.setBShowTimeSpansInCuesheetStyle(this.cbShowTimeSpansInCuesheetStyle.Active);
 		this.objOption.setBMediakeyboardHotkeyRecognition(this.cbEnableMediakeyboardHotkeys.Active);

@@ -36,7 +36,7 @@ namespace AudioCuesheetEditor.GUI {
 		
 		public void setProgress(int percentage, String text) {
 			log.debug("setProgress called with " + percentage + ", " + text);
-			this.progressbar.Fraction = (double) percentage  / 100.0;
+			this.progressbar.Fraction = percentage / 100.0;
 			this.progressbar.Text = text;
 		}
 		

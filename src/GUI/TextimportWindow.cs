@@ -557,7 +557,7 @@ public class TextImportWindow : Dialog
 			objTextInputFile.analyseFile ();
 			for (int intI = 0; intI < objTextInputFile.getLineCount (); intI++) {
 				// append the current row to the treeview
-				this.lsImportData.AppendValues (									                          (int)objTextInputFile.getIntPositionForLine(intI),
+				this.lsImportData.AppendValues (									                          objTextInputFile.getIntPositionForLine(intI),
 				                                objTextInputFile.getStrArtistForLine(intI),
 				                                objTextInputFile.getStrTitleForLine (intI),
 				                                objTextInputFile.getISRCForLine (intI),
