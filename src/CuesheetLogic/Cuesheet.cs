@@ -811,10 +811,10 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 			get{ return strCatalog; }
 			set {
 				if (value.Length == 13) {
-					int somejunk;
+					int intDigit;
 					bool isOK = true;
 					for (int i=0; i<value.Length; i++) {
-						if (!int.TryParse(value.Substring(i, 1), out somejunk)) {
+						if (!int.TryParse(value.Substring(i, 1), out intDigit)) {
 							isOK = false;
 						}
 					}

@@ -12,7 +12,7 @@ using AudioCuesheetEditor.FileAccess;
 namespace AudioCuesheetEditor.GUI
 {
 	/// <summary>
-	/// The main window: the CD data, the track list, the player and the menus of every job.
+	/// The main window: the CD data, the track list, the player and the menus.
 	/// </summary>
 	public partial class MainWindow : Gtk.Window
 	{
@@ -494,7 +494,7 @@ namespace AudioCuesheetEditor.GUI
 		/// <summary>
 		/// Asks whether to save the project when it has changes not saved.
 		/// </summary>
-		/// <returns><c>true</c>, if the job may go on, <c>false</c> if the user cancelled.</returns>
+		/// <returns><c>true</c>, if the action may go on, <c>false</c> if the user cancelled.</returns>
 		private bool askToSaveProject()
 		{
 			if (objProgram.getObjProjectfile().getBSavedSinceLastChange())

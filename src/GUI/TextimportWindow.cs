@@ -45,12 +45,12 @@ public class TextImportWindow : Dialog
 		// additional iniziatisation
 		addTooltips ();
 		
-		addEncodingsToCheckBox ();
+		addEncodingsToComboBox ();
 		
 		// set the import scheme
 		this.eTextImportScheme.Text = _strImportScheme;
-		// set the checkbox
-		setSelectedEncodingInCheckBox (TextInputfile.getCurrentEncoding ());
+		// set the combobox
+		setSelectedEncodingInComboBox (TextInputfile.getCurrentEncoding ());
 		
 		// prepare for drag and drop
 		TargetEntry[] target_table = new TargetEntry[]{
@@ -72,15 +72,15 @@ public class TextImportWindow : Dialog
 	/// this method adds all encodings know to this program to its combobox
 	/// encodings are taken from this.textInputfile
 	/// </summary>
-	public void addEncodingsToCheckBox()
+	public void addEncodingsToComboBox()
 	{
-		log.debug ("addEncodingsToCheckBox called");
+		log.debug ("addEncodingsToComboBox called");
 		var i = 0;
 		foreach (System.Collections.Generic.KeyValuePair <string ,System.Text.Encoding> kvp in TextInputfile.CONST_DIC_AVAILABLE_ENCODINGS) {
 			cbFileEncoding.InsertText(i,kvp.Key);
 			i = i + 1;
 		}
-	}//addEncodingsToCheckBox
+	}//addEncodingsToComboBox
 	
 	/// <summary>
 	/// this method selects the supplied encoding in combobox
@@ -88,9 +88,9 @@ public class TextImportWindow : Dialog
 	/// <param name="_strEncoding">
 	/// a <see cref="System.String"/>
 	/// </param>
-	public void setSelectedEncodingInCheckBox(string _strEncoding)
+	public void setSelectedEncodingInComboBox(string _strEncoding)
 	{
-		log.debug ("setSelectedEncodingInCheckBox called with " + _strEncoding);
+		log.debug ("setSelectedEncodingInComboBox called with " + _strEncoding);
 		try {
 			cbFileEncoding.Changed -= new System.EventHandler(cbFileEncodingChanged);
 			if (_strEncoding != null) {
@@ -110,7 +110,7 @@ public class TextImportWindow : Dialog
 		} catch (System.Exception e){
 			log.error (e.ToString ());
 		}
-	}//setSelectedEncodingInCheckBox
+	}//setSelectedEncodingInComboBox
 	
 	/// <summary>
 	/// this method returns the current textInputfileObject
@@ -452,19 +452,19 @@ public class TextImportWindow : Dialog
 	{
 		log.debug ("btnTextFilePathSearchClicked of TextImportWindow called");
 		
-		FileChooserDialog fcdMP3 = new FileChooserDialog (Mono.Unix.Catalog.GetString ("generalOpenDialogTitle"),
+		FileChooserDialog fcdTextFile = new FileChooserDialog (Mono.Unix.Catalog.GetString ("generalOpenDialogTitle"),
 		                                                           this,
 		                                                           FileChooserAction.Open,
 		                                                           Mono.Unix.Catalog.GetString ("generalCancel"),ResponseType.Cancel,
 		                                                           Mono.Unix.Catalog.GetString ("generalOpen"),ResponseType.Accept
 		                                        );
-		fcdMP3.Filter = new FileFilter ();
-		fcdMP3.Filter.AddPattern ("*.txt");
+		fcdTextFile.Filter = new FileFilter ();
+		fcdTextFile.Filter.AddPattern ("*.txt");
 		
-		if (fcdMP3.Run () == (int)ResponseType.Accept){
-			this.eTextFilePath.Text = fcdMP3.Filename;
+		if (fcdTextFile.Run () == (int)ResponseType.Accept){
+			this.eTextFilePath.Text = fcdTextFile.Filename;
 			}
-		fcdMP3.Destroy ();
+		fcdTextFile.Destroy ();
 	}//btnTextFilePathSearchClicked
 	
 	/// <summary>
