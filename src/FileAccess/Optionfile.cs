@@ -125,7 +125,7 @@ namespace AudioCuesheetEditor.FileAccess
 		
 		public String getStrInputfileScheme()
 		{
-			String strValue = "%artist% - %title%[\\t]{1,}%end%";
+			String strValue = Option.CONST_STR_DEFAULT_INPUTFILE_SCHEME;
 
 			try
 			{
@@ -150,7 +150,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public String getStrVersionXmlURL()
 		{
 			log.debug ("getStrVersionXmlURL of Optionfile called");
-			String strValue = "http://updates.example/version.xml";
+			String strValue = Option.CONST_STR_DEFAULT_VERSION_XML_URL;
 
 			try
 			{
@@ -395,7 +395,7 @@ namespace AudioCuesheetEditor.FileAccess
 		public String getStrUpdateCheck()
 		{
 			log.debug ("getStrUpdateCheck of Optionfile called");
-			String strValue = "EVERY_START";
+			String strValue = Option.CONST_STR_DEFAULT_UPDATE_CHECK;
 
 			try
 			{
