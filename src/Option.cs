@@ -486,6 +486,7 @@ namespace AudioCuesheetEditor
 			bool correct = false;
 			if(_strVersionXmlURL != null)
 			{
+				XmlTextReader versionXml = null;
 				try
 				{
 					//Version-XML of the URL
@@ -493,7 +494,7 @@ namespace AudioCuesheetEditor
 					bool versionFound = false;
 					bool urlFound = false;
 					
-					XmlTextReader versionXml = new XmlTextReader(_strVersionXmlURL);
+					versionXml = new XmlTextReader(_strVersionXmlURL);
 					versionXml.DtdProcessing = DtdProcessing.Ignore;
 					versionXml.MoveToContent();
 					
@@ -531,6 +532,13 @@ namespace AudioCuesheetEditor
 				catch(Exception ex)
 				{
 					log.error(ex.ToString());
+				}
+				finally
+				{
+					if(versionXml != null)
+					{
+						versionXml.Close();
+					}
 				}
 			}
 			return correct;
@@ -1005,6 +1013,10 @@ namespace AudioCuesheetEditor
 				int currentLength = arrStrLastReplace.Length;
 				Array.Resize(ref arrStrLastReplace, currentLength + 1);
 				arrStrLastReplace[currentLength] = _replaceString;
+				if(arrStrLastReplace.Length > CONST_INT_MAX_COUNT_OF_LAST_SEARCH_REPLACE)
+				{
+					arrStrLastReplace = new List<string>(arrStrLastReplace).GetRange(arrStrLastReplace.Length - CONST_INT_MAX_COUNT_OF_LAST_SEARCH_REPLACE, CONST_INT_MAX_COUNT_OF_LAST_SEARCH_REPLACE).ToArray();
+				}
 			}
 		}
 		

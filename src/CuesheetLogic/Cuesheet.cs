@@ -628,7 +628,7 @@ namespace AudioCuesheetEditor.CuesheetLogic {
 			int intReturn = -1;
 			if(arrObjTrack != null) {
 				Array.Sort(arrObjTrack, delegate(Track t1, Track t2) { return t1.getIntPosition().CompareTo(t2.getIntPosition()); });
-				intReturn = 1;
+				intReturn = arrObjTrack.Length > 0 ? arrObjTrack[0].getIntPosition() : 1;
 				for(int i=0; i < arrObjTrack.Length; i++) {
 					if(intReturn > arrObjTrack[i].getIntPosition()) {
 						intReturn = arrObjTrack[i].getIntPosition();

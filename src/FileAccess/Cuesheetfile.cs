@@ -43,6 +43,7 @@ namespace AudioCuesheetEditor.FileAccess
         public bool saveToDisk(string _strSavePath)
         {
             bool bRV = false;
+            FileStream fsSaveCuesheet = null;
             try
             {
                 if (_strSavePath != null)
@@ -53,7 +54,7 @@ namespace AudioCuesheetEditor.FileAccess
                         {
                             _strSavePath += (CONST_STR_CUESHEET_EXTENSION);
                         }
-                        FileStream fsSaveCuesheet = new FileStream(_strSavePath, FileMode.Create);
+                        fsSaveCuesheet = new FileStream(_strSavePath, FileMode.Create);
                         TextWriter twCuesheetWriter = new StreamWriter(fsSaveCuesheet, Encoding.UTF8);
 
                         //cuesheet header
@@ -144,6 +145,10 @@ namespace AudioCuesheetEditor.FileAccess
             {
                 bRV = false;
                 log.error(e.ToString());
+            } finally
+            {
+                if (fsSaveCuesheet != null)
+                    fsSaveCuesheet.Close();
             }
             return bRV;
         }
@@ -170,7 +175,7 @@ namespace AudioCuesheetEditor.FileAccess
                 string strAudioFile = "";
                 string strCatalog = "";
                 string strCdTextFilename = "";
-                int intFirstTrackLine = -1;
+                int intFirstTrackLine = strlCuesheetInput.Length;
 
                 for (int intLineNo = 0; intLineNo < strlCuesheetInput.Length; intLineNo++)
                 {

@@ -942,7 +942,10 @@ namespace AudioCuesheetEditor.FileAccess
                     if (xmlConfiguration != null)
                     {
                         XmlNode node = xmlConfiguration.SelectSingleNode("//configuration" + "/audioVolume[1]");
-                        float.TryParse(node.InnerText, out volume);
+                        if (!float.TryParse(node.InnerText, out volume))
+                        {
+                            volume = Option.CONST_F_DEFAULT_AUDIO_VOLUME;
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -1007,7 +1010,9 @@ namespace AudioCuesheetEditor.FileAccess
                     Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(strOptionfilePath)));
                 }
                 
-                XmlWriter writer = new XmlTextWriter(Path.GetFullPath(strOptionfilePath), System.Text.Encoding.UTF8);
+                // written in memory first, so that a failing write leaves the file as it was
+                MemoryStream msConfiguration = new MemoryStream();
+                XmlWriter writer = new XmlTextWriter(msConfiguration, System.Text.Encoding.UTF8);
                 writer.WriteStartDocument();
                 
                 writer.WriteStartElement("configuration");
@@ -1170,6 +1175,7 @@ namespace AudioCuesheetEditor.FileAccess
 				
                 writer.WriteEndDocument();
                 writer.Close();
+                File.WriteAllBytes(Path.GetFullPath(strOptionfilePath), msConfiguration.ToArray());
 
                 success = true;
 

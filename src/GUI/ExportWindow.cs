@@ -212,12 +212,16 @@ namespace AudioCuesheetEditor.GUI {
 								int iResult = mdOpenExport.Run();
 								if (iResult == (int)Gtk.ResponseType.Yes) {
 									string strFilename = epCurrentProfile.getStrFilename() ?? "";
-									if (Environment.OSVersion.Platform == PlatformID.Unix) {
-										log.info("Found OSVersion.Platform = PlatformID.Unix");
-										System.Diagnostics.Process.Start("xdg-open", "\"" + strFilename.Replace("\"", "\\\"") + "\"");
-									} else {
-										log.info("Found OSVersion.Platform != PlatformID.Unix");
-										System.Diagnostics.Process.Start(strFilename);
+									try {
+										if (Environment.OSVersion.Platform == PlatformID.Unix) {
+											log.info("Found OSVersion.Platform = PlatformID.Unix");
+											System.Diagnostics.Process.Start("xdg-open", "\"" + strFilename.Replace("\"", "\\\"") + "\"");
+										} else {
+											log.info("Found OSVersion.Platform != PlatformID.Unix");
+											System.Diagnostics.Process.Start(strFilename);
+										}
+									} catch (System.ComponentModel.Win32Exception ex) {
+										log.error(ex.ToString());
 									}
 								}
 								mdOpenExport.Destroy();
@@ -290,7 +294,7 @@ namespace AudioCuesheetEditor.GUI {
 		
 		private void addSyntaxMenuItem(Gtk.Menu _mMenu, string _strLabel, Gtk.TextView _tvTarget, string _strPlaceholder) {
 			Gtk.MenuItem miItem = new Gtk.MenuItem(_strLabel);
-			miItem.ButtonPressEvent += (o, args) => {
+			miItem.Activated += (o, args) => {
 				_tvTarget.Buffer.Text = _tvTarget.Buffer.Text.Substring(0, _tvTarget.Buffer.CursorPosition) + _strPlaceholder + _tvTarget.Buffer.Text.Substring(_tvTarget.Buffer.CursorPosition);
 			};
 			_mMenu.Add(miItem);

@@ -577,6 +577,15 @@ namespace AudioCuesheetEditor.GUI
 			if(!(this.entInputfileScheme.Text.IndexOf("%pregap%") == this.entInputfileScheme.Text.LastIndexOf("%pregap%"))) {
 				show = true;
 			}
+			if(!(this.entInputfileScheme.Text.IndexOf("%length%") == this.entInputfileScheme.Text.LastIndexOf("%length%"))) {
+				show = true;
+			}
+			if(!(this.entInputfileScheme.Text.IndexOf("%isrc%") == this.entInputfileScheme.Text.LastIndexOf("%isrc%"))) {
+				show = true;
+			}
+			if(!(this.entInputfileScheme.Text.IndexOf("%flags%") == this.entInputfileScheme.Text.LastIndexOf("%flags%"))) {
+				show = true;
+			}
 				if (show == true) {
 					if(!(this.entInputfileScheme.Text.IndexOf("%position%") == this.entInputfileScheme.Text.LastIndexOf("%position%"))) { // remove last occurence of %position%
 						this.entInputfileScheme.Text = this.entInputfileScheme.Text.Substring(0, this.entInputfileScheme.Text.LastIndexOf("%position%")) + this.entInputfileScheme.Text.Substring(this.entInputfileScheme.Text.LastIndexOf("%position%")+("%position%").Length);
@@ -596,6 +605,15 @@ namespace AudioCuesheetEditor.GUI
 					if(!(this.entInputfileScheme.Text.IndexOf("%pregap%") == this.entInputfileScheme.Text.LastIndexOf("%pregap%"))) {
 						this.entInputfileScheme.Text = this.entInputfileScheme.Text.Substring(0, this.entInputfileScheme.Text.LastIndexOf("%pregap%")) + this.entInputfileScheme.Text.Substring(this.entInputfileScheme.Text.LastIndexOf("%pregap%")+("%pregap%").Length);
 					}
+					if(!(this.entInputfileScheme.Text.IndexOf("%length%") == this.entInputfileScheme.Text.LastIndexOf("%length%"))) {
+						this.entInputfileScheme.Text = this.entInputfileScheme.Text.Substring(0, this.entInputfileScheme.Text.LastIndexOf("%length%")) + this.entInputfileScheme.Text.Substring(this.entInputfileScheme.Text.LastIndexOf("%length%")+("%length%").Length);
+					}
+					if(!(this.entInputfileScheme.Text.IndexOf("%isrc%") == this.entInputfileScheme.Text.LastIndexOf("%isrc%"))) {
+						this.entInputfileScheme.Text = this.entInputfileScheme.Text.Substring(0, this.entInputfileScheme.Text.LastIndexOf("%isrc%")) + this.entInputfileScheme.Text.Substring(this.entInputfileScheme.Text.LastIndexOf("%isrc%")+("%isrc%").Length);
+					}
+					if(!(this.entInputfileScheme.Text.IndexOf("%flags%") == this.entInputfileScheme.Text.LastIndexOf("%flags%"))) {
+						this.entInputfileScheme.Text = this.entInputfileScheme.Text.Substring(0, this.entInputfileScheme.Text.LastIndexOf("%flags%")) + this.entInputfileScheme.Text.Substring(this.entInputfileScheme.Text.LastIndexOf("%flags%")+("%flags%").Length);
+					}
 				// Display the message
 				MessageDialog md = new MessageDialog(this, DialogFlags.DestroyWithParent,
 				                                        MessageType.Error, 
@@ -613,6 +631,9 @@ namespace AudioCuesheetEditor.GUI
 		this.sbProxyPort.Sensitive=true;
 		this.tvNoProxyFor.Sensitive=true;
 		this.cbProxyNeedsAuthentication.Sensitive=true;
+		this.entProxyUsername.Sensitive=this.cbProxyNeedsAuthentication.Active;
+		this.entProxyPassword.Sensitive=this.cbProxyNeedsAuthentication.Active;
+		this.entProxyDomain.Sensitive=this.cbProxyNeedsAuthentication.Active;
 	}
 
 	protected void rbUseSystemProxyClicked (object sender, System.EventArgs e)
@@ -657,7 +678,7 @@ namespace AudioCuesheetEditor.GUI
 		foreach(KeyValuePair<Widget,string> kpPagesExpertOptions in this.dPagesExpertOptions){
 				if(!this.cbExpertOptions.Active){ //Remove expert options-Pages
 					this.nbOptions.Remove(kpPagesExpertOptions.Key);
-				}else{ // Add  the Expert options to the NoteBook in the right corder and rename tab label
+				}else if(this.nbOptions.PageNum(kpPagesExpertOptions.Key) < 0){ // Add  the Expert options to the NoteBook in the right corder and rename tab label
 					this.nbOptions.Add(kpPagesExpertOptions.Key);
 					this.nbOptions.SetTabLabelText(kpPagesExpertOptions.Key,kpPagesExpertOptions.Value);
 				}

@@ -48,7 +48,7 @@ namespace AudioCuesheetEditor.GUI {
 				                                     DialogFlags.Modal, MessageType.Question, 
 				                                     ButtonsType.YesNo, reallyExitQuestion);
 				int response = md.Run ();
-				if (response == (int)ResponseType.No){
+				if (response != (int)ResponseType.Yes){
 					_showConfirmationDialog = false;
 				}
 				md.Destroy();

@@ -504,6 +504,7 @@ public class TextImportWindow : Dialog
 			if (!(this.eTextImportScheme.Text.IndexOf ("%begin%") == this.eTextImportScheme.Text.LastIndexOf ("%begin%"))) { bMultipleIdentifierOccured = true; }
 			if (!(this.eTextImportScheme.Text.IndexOf ("%end%") == this.eTextImportScheme.Text.LastIndexOf ("%end%"))) { bMultipleIdentifierOccured = true; }
 			if (!(this.eTextImportScheme.Text.IndexOf ("%pregap%") == this.eTextImportScheme.Text.LastIndexOf ("%pregap%"))) { bMultipleIdentifierOccured = true; }
+			if (!(this.eTextImportScheme.Text.IndexOf ("%length%") == this.eTextImportScheme.Text.LastIndexOf ("%length%"))) { bMultipleIdentifierOccured = true; }
 			if (!(this.eTextImportScheme.Text.IndexOf ("%isrc%") == this.eTextImportScheme.Text.LastIndexOf ("%isrc%"))) { bMultipleIdentifierOccured = true; }
 			if (!(this.eTextImportScheme.Text.IndexOf ("%flags%") == this.eTextImportScheme.Text.LastIndexOf ("%flags%"))) { bMultipleIdentifierOccured = true; }
 			
@@ -517,6 +518,7 @@ public class TextImportWindow : Dialog
 				if (!(this.eTextImportScheme.Text.IndexOf ("%begin%") == this.eTextImportScheme.Text.LastIndexOf ("%begin%"))) { this.eTextImportScheme.Text = this.eTextImportScheme.Text.Substring (0,this.eTextImportScheme.Text.LastIndexOf ("%begin%")) + this.eTextImportScheme.Text.Substring (this.eTextImportScheme.Text.LastIndexOf ("%begin%") + "%begin%".Length) ;}
 				if (!(this.eTextImportScheme.Text.IndexOf ("%end%") == this.eTextImportScheme.Text.LastIndexOf ("%end%"))) { this.eTextImportScheme.Text = this.eTextImportScheme.Text.Substring (0,this.eTextImportScheme.Text.LastIndexOf ("%end%")) + this.eTextImportScheme.Text.Substring (this.eTextImportScheme.Text.LastIndexOf ("%end%") + "%end%".Length) ;}
 				if (!(this.eTextImportScheme.Text.IndexOf ("%pregap%") == this.eTextImportScheme.Text.LastIndexOf ("%pregap%"))) { this.eTextImportScheme.Text = this.eTextImportScheme.Text.Substring (0,this.eTextImportScheme.Text.LastIndexOf ("%pregap%")) + this.eTextImportScheme.Text.Substring (this.eTextImportScheme.Text.LastIndexOf ("%pregap%") + "%pregap%".Length) ;}
+				if (!(this.eTextImportScheme.Text.IndexOf ("%length%") == this.eTextImportScheme.Text.LastIndexOf ("%length%"))) { this.eTextImportScheme.Text = this.eTextImportScheme.Text.Substring (0,this.eTextImportScheme.Text.LastIndexOf ("%length%")) + this.eTextImportScheme.Text.Substring (this.eTextImportScheme.Text.LastIndexOf ("%length%") + "%length%".Length) ;}
 				if (!(this.eTextImportScheme.Text.IndexOf ("%isrc%") == this.eTextImportScheme.Text.LastIndexOf ("%isrc%"))) { this.eTextImportScheme.Text = this.eTextImportScheme.Text.Substring (0,this.eTextImportScheme.Text.LastIndexOf ("%isrc%")) + this.eTextImportScheme.Text.Substring (this.eTextImportScheme.Text.LastIndexOf ("%isrc%") + "%isrc%".Length) ;}
 				if (!(this.eTextImportScheme.Text.IndexOf ("%flags%") == this.eTextImportScheme.Text.LastIndexOf ("%flags%"))) { this.eTextImportScheme.Text = this.eTextImportScheme.Text.Substring (0,this.eTextImportScheme.Text.LastIndexOf ("%flags%")) + this.eTextImportScheme.Text.Substring (this.eTextImportScheme.Text.LastIndexOf ("%flags%") + "%flags%".Length) ;}
 				
@@ -864,7 +866,7 @@ public class TextImportWindow : Dialog
 					lisPaths[i] = System.IO.Path.DirectorySeparatorChar.ToString()
 						+ lisPaths[i];
 				}
-				lisPaths[i] = lisPaths[i].Replace (@"%20", " ");
+				lisPaths[i] = Uri.UnescapeDataString (lisPaths[i]);
 				log.debug ("lisPaths[" + i + "] = " + lisPaths[i]);
 			}
 			

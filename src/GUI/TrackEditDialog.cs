@@ -223,7 +223,10 @@ namespace AudioCuesheetEditor.GUI
 				bUserEditedTrack = true;
 			}
 			
-			TimeSpan.TryParse (entTrackPregap.Text, out tsPregap);
+			if (!TimeSpan.TryParse (entTrackPregap.Text, out tsPregap) && entTrackPregap.Text.Trim () != "")
+			{
+				tsPregap = tTrackToEdit.Pregap;
+			}
 			if (tTrackToEdit.Pregap != tsPregap)
 			{
 				bUserEditedTrack = true;
