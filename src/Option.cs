@@ -522,7 +522,6 @@ namespace AudioCuesheetEditor
 					        }
 					    }
 					}
-					versionXml.Close();
 					
 					if(urlFound && versionFound)
 					{

@@ -135,7 +135,6 @@ namespace AudioCuesheetEditor.FileAccess
                             }
                         }
                         twCuesheetWriter.Close();
-                        fsSaveCuesheet.Close();
                         bRV = true;
                     }
                     else
